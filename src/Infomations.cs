@@ -33,6 +33,11 @@ namespace TenderApp.ClientForm
 
                 string upPath = string.Empty;
                 List<string> lst = new List<string>();
+                //创建文件夹
+                if (!Directory.Exists("File/AllPdf"))
+                {
+                    Directory.CreateDirectory("File/AllPdf");
+                }
                 foreach (People l in lstHtmlPath)
                 {
                     upPath = Application.StartupPath + "\\File\\Html\\" + l.filepath;
@@ -45,11 +50,6 @@ namespace TenderApp.ClientForm
                         ConvertHtml2PDF(upPath, newPath);
                         lst.Add(newPath);
                     }
-                }
-                //创建文件夹
-                if (!Directory.Exists("File/AllPdf"))
-                {
-                    Directory.CreateDirectory("File/AllPdf");
                 }
                 string fileName = GetPath("File/AllPdf/") + sysMenu.PdfFile;
                 // With zero files, lst[0] throws. File.Copy does not overwrite, so an existing
@@ -92,7 +92,7 @@ namespace TenderApp.ClientForm
                 htmlpdf = "";
                 List<string> li = new List<string>();
 
-                pathText = Application.StartupPath + "\\File\\html\\Information.htm";
+                pathText = Application.StartupPath + "\\File\\Html\\Information.htm";
                 webBrowser1.Url = new Uri(pathText);
                 DocumentReady(webBrowser1);
             }
@@ -124,7 +124,7 @@ namespace TenderApp.ClientForm
         /// <param name="tn_Root"></param>
         private void treeNodeByXml(string career, System.Windows.Forms.TreeNode tn_Root)
         {
-            string xmlpath = Application.StartupPath + "\\File\\xml\\Appoint.xml";
+            string xmlpath = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
             IList<information> lsttags = xmlBLL.getFileByXml(xmlpath, career);
             try
             {

@@ -94,12 +94,12 @@ namespace TenderApp.ClientForm
 
         private void DataBind()
         {
-            string importPath = Application.StartupPath + "\\File\\xml\\Appoint.xml";
+            string importPath = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
             List<People> lstP = xmlBLL.GetPele(importPath);
             dataGridView1.DataSource = lstP;
             if (lstP.Count > 0)
             {
-                for (int i = 0; i < lstP.Count - 1; i++)
+                for (int i = 0; i < lstP.Count; i++)
                 {
                     for (int j = 0; j < dataGridView1.ColumnCount; j++)
                     {
@@ -581,7 +581,7 @@ namespace TenderApp.ClientForm
         {
             try
             {
-                string path = Application.StartupPath + "\\File\\xml\\Appoint.xml";
+                string path = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
                 List<People> lstP = new List<People>();
                 if (dataGridView1.Rows.Count > 0)
                 {
@@ -696,7 +696,7 @@ namespace TenderApp.ClientForm
         {
             try
             {
-                string path = Application.StartupPath + "\\File\\xml\\Appoint.xml";
+                string path = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
                 List<People> lstP = null;
                 lstP = xmlBLL.GetPele(path);
                 string _fileName = Application.StartupPath + "\\File\\Html\\Appoint.htm";
@@ -950,42 +950,42 @@ namespace TenderApp.ClientForm
             // sex
             // 
             this.sex.DataPropertyName = "sex";
-            this.sex.HeaderText = "sex";
+            this.sex.HeaderText = "性别";
             this.sex.Name = "sex";
             this.sex.Visible = false;
             // 
             // shool
             // 
             this.shool.DataPropertyName = "shool";
-            this.shool.HeaderText = "shool";
+            this.shool.HeaderText = "学历";
             this.shool.Name = "shool";
             this.shool.Visible = false;
             // 
             // zhuanye
             // 
             this.zhuanye.DataPropertyName = "zhuanye";
-            this.zhuanye.HeaderText = "zhuanye";
+            this.zhuanye.HeaderText = "专业";
             this.zhuanye.Name = "zhuanye";
             this.zhuanye.Visible = false;
             // 
             // zhenshuno
             // 
             this.zhenshuno.DataPropertyName = "zhenshuno";
-            this.zhenshuno.HeaderText = "zhenshuno";
+            this.zhenshuno.HeaderText = "总监理工程师岗位证书编号";
             this.zhenshuno.Name = "zhenshuno";
             this.zhenshuno.Visible = false;
             // 
             // zhuceno
             // 
             this.zhuceno.DataPropertyName = "zhuceno";
-            this.zhuceno.HeaderText = "zhuceno";
+            this.zhuceno.HeaderText = "监理工程师注册证书编号";
             this.zhuceno.Name = "zhuceno";
             this.zhuceno.Visible = false;
             // 
             // jinchangdata
             // 
             this.jinchangdata.DataPropertyName = "jinchangdata";
-            this.jinchangdata.HeaderText = "jinchangdata";
+            this.jinchangdata.HeaderText = "拟进场时间";
             this.jinchangdata.Name = "jinchangdata";
             this.jinchangdata.Visible = false;
             // 

@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using TenderApp.BLL;
-using TenderApp.AppHelper;
 using BiddingApp.Entity;
 using BiddingApp.BLL;
-using TenderApp.Entity;
 
 namespace TenderApp.ClientForm
 {

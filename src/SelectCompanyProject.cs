@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using TenderApp.AppHelper;
 using BiddingApp.Entity;
 using BiddingApp.BLL;
 

@@ -7,7 +7,6 @@ using BiddingApp.Entity;
 using System.Management;
 using System.Net;
 using System.Text.RegularExpressions;
-using Velromex.Library.Common;
 using System.Collections.Generic;
 
 namespace TenderApp.ClientForm

@@ -84,6 +84,7 @@ namespace TenderApp.ClientForm
             this.dvList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dvList.Size = new System.Drawing.Size(573, 367);
             this.dvList.TabIndex = 3;
+            this.dvList.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dvList_CellContentClick);
             // 
             // frmTbAttachment
             // 

@@ -150,7 +150,7 @@ namespace TenderApp.ClientForm
                                 // Only a confirmed copy updates the XML entry with the new TB file
                                 // name.
                                 Data data = new Data();
-                                data.ID = dvList.Rows[e.RowIndex].Cells[0].Value.ToString();
+                                data.ID = dvList.Rows[e.RowIndex].Cells[7].Value.ToString();
                                 data.Name = dvList.Rows[e.RowIndex].Cells[1].Value.ToString();
                                 data.message = dvList.Rows[e.RowIndex].Cells[2].Value.ToString();
                                 data.flie = dvList.Rows[e.RowIndex].Cells[5].Value.ToString();

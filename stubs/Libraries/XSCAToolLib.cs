@@ -1,3 +1,6 @@
+// Stand-in for the vendor COM library XSCAToolLib (CA file encryption/signing tool): the interop declarations are
+// kept as they were; CAToolClass is a managed class for a CA tool whose licence is never granted, so every member
+// returns false (DecryptFile2 returns 0, out parameters are null).
 using System;
 using System.Runtime.InteropServices;
 namespace XSCAToolLib
@@ -38,8 +41,22 @@ namespace XSCAToolLib
 	{
 	}
 
-	[ComImport, Guid("42C168BC-7070-4734-8877-DA5C3447E7E2"), ClassInterface(ClassInterfaceType.None)]
-	public class CAToolClass
+	// Managed stand-in for the COM class: no licence is ever granted, so every member fails.
+	[Guid("42C168BC-7070-4734-8877-DA5C3447E7E2")]
+	public class CAToolClass : CATool
 	{
+		public bool AddLicense(string LicenseString) { return false; }
+		public bool AddLicense2(string ProductString, string ProductKey) { return false; }
+		public bool EncryptFile(string InFile, string OutFile, string PrivateKey, object ProtectStr) { return false; }
+		public bool DecryptFile(string InFile, string OutFile, string PrivateKey) { return false; }
+		public int DecryptFile2(string InFile, string OutFile, string PrivateKey) { return 0; }
+		public bool GetProtectStr(string InFile, out object out_ProtectStr) { out_ProtectStr = null; return false; }
+		public bool Sign(ref object SignContain, string KeyFile, string Password, string StrokeFile, out string SignResult) { SignResult = null; return false; }
+		public bool CompareContain(string SignContain, string SignResult, string PublicKeyFile) { return false; }
+		public bool EncryptSignFile2(string InFile, string OutFile, string PrivateKey, string KeyFile, string Password, string StrokeFile) { return false; }
+		public bool DecryptVerifySignFile(string InFile, string OutFile, string PublicKeyFile, object ProtectStr) { return false; }
+		public bool VerifySignFile(string SignFile, string PublicKeyFile) { return false; }
+		public bool ClearSignFile(string InFile, string OutFile) { return false; }
+		public bool AccreditOkEnterpriseName(string Path) { return false; }
 	}
 }

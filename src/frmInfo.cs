@@ -471,6 +471,7 @@ namespace TenderApp.ClientForm
                             if (m >= 11)
                             {
                                 mstrTemp1 = "";
+                                mstrTemp2 = sUnit.Substring(i, 1);
                                 iZero += 1;
                             }
                             else

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Threading;
 using TenderApp.ClientForm.YuQingBiaoList;
 
 namespace TenderApp.ClientForm
@@ -10,9 +11,13 @@ namespace TenderApp.ClientForm
     {
         /// <summary>
         /// 调用预清标服务
+        /// （界面线程同步等待应答，调用期间不用界面的SynchronizationContext：
+        /// mono的HTTP通道会把后续处理投递到它上面，界面线程被阻塞时应答永远等不到，直到超时）
         /// </summary>
         private T Call<T>(System.Func<YuQingBiaoListSoapClient, T> query)
         {
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             YuQingBiaoListSoapClient client = new YuQingBiaoListSoapClient();
             try
             {
@@ -24,6 +29,10 @@ namespace TenderApp.ClientForm
             {
                 client.Abort();
                 throw;
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
 

@@ -444,11 +444,11 @@ namespace BiddingApp.BLL
                 foreach (PropertyInfo property in typeof(T).GetProperties())
                 {
                     object value = Attr(node, property.Name);
-                    if (property.PropertyType == typeof(decimal))
+                    if (property.PropertyType == typeof(decimal?))
                     {
+                        // 空值或非数字时为null（保存时由窗体提示）
                         decimal number;
-                        decimal.TryParse((string)value, NumberStyles.Number, CultureInfo.InvariantCulture, out number);
-                        value = number;
+                        value = decimal.TryParse((string)value, NumberStyles.Number, CultureInfo.InvariantCulture, out number) ? number : (decimal?)null;
                     }
                     property.SetValue(item, value, null);
                 }

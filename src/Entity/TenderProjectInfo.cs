@@ -38,7 +38,7 @@ namespace BiddingApp.Entity
         /// <summary>
         /// 合同价格
         /// </summary>
-        public decimal contractprice { get; set; }
+        public decimal? contractprice { get; set; }
 
         /// <summary>
         /// 开工日期

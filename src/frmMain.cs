@@ -31,6 +31,11 @@ namespace TenderApp.ClientForm
             menus = SysMenuBLL.GetMenus(GetPath("File\\Menu.xml"));
             foreach (SysMenu m in menus)
             {
+                // 没有窗体的菜单（招标文件的章节）只在生成招标文件中列出
+                if (string.IsNullOrEmpty(m.ClassName))
+                {
+                    continue;
+                }
                 TreeNode tn = tvMenu.Nodes.Add(m.Name);
                 tn.Tag = m;
                 foreach (SysMenu child in m.Children)

@@ -124,9 +124,9 @@ namespace TenderApp.ClientForm
         /// </summary>
         private string CreateXml()
         {
-            if (File.Exists(getFilePath("file\\xml\\printBids.xml")))
+            if (File.Exists(getFilePath("File\\Xml\\printBids.xml")))
             {
-                File.Delete(getFilePath("file\\xml\\printBids.xml"));
+                File.Delete(getFilePath("File\\Xml\\printBids.xml"));
             }
             XmlDocument xmldoc = new XmlDocument();
             //创建类型声明节点
@@ -138,7 +138,7 @@ namespace TenderApp.ClientForm
 
             try
             {
-                xmldoc.Save(getFilePath("file\\xml\\printBids.xml"));
+                xmldoc.Save(getFilePath("File\\Xml\\printBids.xml"));
             }
             catch (Exception e)
             {
@@ -147,7 +147,7 @@ namespace TenderApp.ClientForm
             XmlDocument xmldoc1 = new XmlDocument();
             // No external DTDs or entities are resolved while loading.
             xmldoc1.XmlResolver = null;
-            xmldoc1.Load(getFilePath("file\\xml\\printBids.xml"));
+            xmldoc1.Load(getFilePath("File\\Xml\\printBids.xml"));
             XmlNode root1 = xmldoc1.SelectSingleNode("//files");
             XmlDocument xmldocXml = new XmlDocument();
             xmldocXml.XmlResolver = null;
@@ -197,8 +197,8 @@ namespace TenderApp.ClientForm
                 }
 
             }
-            xmldoc1.Save(getFilePath("file\\xml\\printBids.xml"));
-            return getFilePath("file\\xml\\printBids.xml");
+            xmldoc1.Save(getFilePath("File\\Xml\\printBids.xml"));
+            return getFilePath("File\\Xml\\printBids.xml");
         }
     }
 }

@@ -139,7 +139,7 @@ namespace TenderApp.ClientForm
                            
                             //将文件复制到File\Other中      
                             string tbfilename = myFileDialog.FileName;
-                            tbfilename = tbfilename.Substring(tbfilename.LastIndexOf("\\") + 1);
+                            tbfilename = System.IO.Path.GetFileName(tbfilename);
 
                             string Path = getFilePath("File\\Other\\")+ tbfilename;
                             // The copy overwrites a file of the same name already in File\Other.

@@ -59,7 +59,7 @@ namespace TenderApp.ClientForm
         {
             BiddingApp.Entity.SysMenu m = e.Node.Tag as BiddingApp.Entity.SysMenu;
             // Only sections with a non-empty PdfFile open a preview.
-            if (m.PdfFile != null && m.PdfFile.Length > 0)
+            if (m != null && m.PdfFile != null && m.PdfFile.Length > 0)
                 axActiveX1.XSOpenFile(GetPath("File/Pdf/" + m.PdfFile), "");
         }
 

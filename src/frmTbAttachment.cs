@@ -80,7 +80,7 @@ namespace TenderApp.ClientForm
                     
                 }
             }
-            // Only 序号 and 材料名称 are visible. The hidden columns are still read by index in the
+            // Only 序号, 材料名称 and the 上传/查看 buttons are visible. The hidden columns are still read by index in the
             // handlers, so the Add order must stay as it is.
             dvList.Columns[0].Width = 80;
             dvList.Columns[0].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -88,8 +88,6 @@ namespace TenderApp.ClientForm
             dvList.Columns[1].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dvList.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             dvList.Columns[2].Visible = false;
-            dvList.Columns[3].Visible = false;
-            dvList.Columns[4].Visible = false;
             dvList.Columns[5].Visible = false;
             dvList.Columns[6].Visible = false;
             dvList.Columns[7].Visible = false;

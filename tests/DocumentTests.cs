@@ -79,6 +79,7 @@ namespace TenderApp.Tests
             Assert.DoesNotContain("生成招标文件", sections);
             Assert.DoesNotContain("证件扫描件", sections);
 
+            root.TreeView.SelectedNode = root;
             root.TreeView.SelectedNode = root.Nodes[1];
             AxActiveX viewer = TestEnv.Field<AxActiveX>(form, "axActiveX1");
             Assert.EndsWith("tbrxz.pdf", viewer.OpenedFile);
@@ -156,6 +157,8 @@ namespace TenderApp.Tests
             frmMain main = TestEnv.OpenMain();
             Form tb = TestEnv.OpenSection(main, "投标文件附件");
             Assert.Equal(new[] { "工程量清单", "图纸文件" }, Names(tb));
+            DataGridView grid = TestEnv.Field<DataGridView>(tb, "dvList");
+            Assert.True(grid.Columns["upload"].Visible && grid.Columns["view"].Visible);
 
             string doc = Files("技术标.doc");
             File.WriteAllText(doc, "doc");
@@ -174,7 +177,7 @@ namespace TenderApp.Tests
             Assert.EndsWith("技术标.pdf", viewer.OpenedFile);
             Assert.Equal(1, viewer.PageCount);
 
-            DataGridView grid = TestEnv.Field<DataGridView>(tb, "dvList");
+            grid = TestEnv.Field<DataGridView>(tb, "dvList");
             grid.ClearSelection();
             grid.Rows[1].Selected = true;
             Assert.Equal(new[] { "删除成功！" }, TestEnv.Run(() => TestEnv.Click(tb, "btnDelete_Click")));

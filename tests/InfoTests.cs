@@ -119,27 +119,20 @@ namespace TenderApp.Tests
         public void GenerateListsEmptyRequiredValuesElseWritesPdfs()
         {
             TestEnv.LoggedIn();
-            string htmlDir = Path.Combine(TestEnv.BaseDir, "File/Html");
-            // The other sections' templates come with their own issues; a plain page stands in until then.
-            foreach (SysMenu section in SysMenuBLL.GetMenus(Path.Combine(TestEnv.BaseDir, "File/Menu.xml")).SelectMany(m => m.Children).Where(c => c.File != ""))
-            {
-                if (!File.Exists(Path.Combine(htmlDir, section.File)))
-                {
-                    File.WriteAllText(Path.Combine(htmlDir, section.File), "<html><body><p>" + section.Name + "</p></body></html>");
-                }
-            }
+            // A section page with a required input left empty, as frmSubMain.ValidateFile reads it.
+            string page = Path.Combine(TestEnv.BaseDir, "File/Html/Appoint.htm");
+            string shipped = File.ReadAllText(page);
+            File.WriteAllText(page, shipped.Replace("<body>", "<body><input title=\"投标报价\" alt=\"must\" value=\"\" />"));
             frmMain main = TestEnv.OpenMain();
             string shown = TestEnv.Run(() => TestEnv.Click(main, "btnGenerate_Click")).Single();
             Assert.Contains("投标信息：投标报价（元） 没有填写数据", shown);
-            Assert.Contains("投标函：投标报价 没有对应信息请填写“\\”或“无”", shown);
+            Assert.Contains("主要人员：投标报价 没有填写数据", shown);
 
-            // Filled as the 投标函 page and the picker leave them.
             foreach (string key in new[] { "tenderPrice", "margin", "date", "quality", "manager" })
             {
                 new XmlBLL().upadateTenderInfoData(TenderXml, key, "1", "True");
             }
-            string letter = Path.Combine(htmlDir, "tbLetter.htm");
-            File.WriteAllText(letter, File.ReadAllText(letter).Replace("value=\"\"", "value=\"1\""));
+            File.WriteAllText(page, shipped);
             shown = TestEnv.Run(() => TestEnv.Click(main, "btnGenerate_Click")).Single();
             Assert.StartsWith("已生成", shown);
             Assert.Contains("TenderInfo.pdf", shown);

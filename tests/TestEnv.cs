@@ -36,6 +36,8 @@ namespace TenderApp.Tests
                     Process.Start("ln", "-sfn \"" + Path.Combine(BaseDir, name) + "\" \"" + Path.Combine(startup, name) + "\"").WaitForExit();
                 }
             }
+            // mono's file dialog cannot save while the folder it last used (kept here) is gone
+            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".mono/mwf_config"));
             string files = Path.Combine(BaseDir, "File");
             if (Directory.Exists(files))
             {

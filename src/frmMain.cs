@@ -90,19 +90,16 @@ namespace TenderApp.ClientForm
                 items.Insert(0, m);
                 foreach (SysMenu item in items)
                 {
-                    if (!string.IsNullOrEmpty(item.ClassName))
+                    BaseForm form = string.IsNullOrEmpty(item.ClassName) ? null : CreateInstance<BaseForm>(item.NamespaceName, item.ClassName);
+                    if (form != null)
                     {
-                        forms.Add(new KeyValuePair<SysMenu, BaseForm>(item, CreateInstance<BaseForm>(item.NamespaceName, item.ClassName)));
+                        forms.Add(new KeyValuePair<SysMenu, BaseForm>(item, form));
                     }
                 }
             }
             StringBuilder errors = new StringBuilder();
             foreach (var f in forms)
             {
-                if (f.Value == null)
-                {
-                    continue;
-                }
                 foreach (CheckEntity c in f.Value.ValidateFile(f.Key))
                 {
                     errors.AppendLine(c.Path + "：" + c.Name + " " + c.Error);
@@ -116,7 +113,7 @@ namespace TenderApp.ClientForm
             StringBuilder pdfs = new StringBuilder();
             foreach (var f in forms)
             {
-                if (f.Value != null && f.Value.GeneratePdf(f.Key) && File.Exists(GetPath("File\\AllPdf\\" + f.Key.PdfFile)))
+                if (f.Value.GeneratePdf(f.Key) && File.Exists(GetPath("File\\AllPdf\\" + f.Key.PdfFile)))
                 {
                     pdfs.AppendLine(f.Key.PdfFile);
                 }

@@ -22,7 +22,8 @@ namespace TenderApp.ClientForm
 
         private void frmView_Load(object sender, EventArgs e)
         {
-            string pdf = GetPath("File\\AllPdf\\" + Path.GetFileNameWithoutExtension(FileName) + ".pdf");
+            // 仅供查看，不放入投标文件的File\AllPdf
+            string pdf = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(FileName) + ".pdf");
             ConvertWord2PDF(GetPath("File\\Other\\" + FileName), pdf);
             axActiveX1.XSOpenFile(pdf, "");
         }

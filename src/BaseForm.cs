@@ -1129,7 +1129,9 @@ namespace TenderApp.ClientForm
             try
             {
 
-                iTextSharp.text.pdf.PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(document, new FileStream(outMergeFile, FileMode.Create));
+                // iTextSharp.LGPLv2.Core不关闭传入的流，合并完后自己关闭
+                FileStream stream = new FileStream(outMergeFile, FileMode.Create);
+                iTextSharp.text.pdf.PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(document, stream);
                 document.Open();
                 iTextSharp.text.pdf.PdfContentByte cb = writer.DirectContent;
 
@@ -1151,6 +1153,7 @@ namespace TenderApp.ClientForm
                     }
                 }
                 document.Close();
+                stream.Close();
             }
             catch (Exception)
             {

@@ -52,8 +52,7 @@ namespace TenderApp.ClientForm
                     }
                 }
                 string fileName = GetPath("File/AllPdf/") + sysMenu.PdfFile;
-                // With zero files, lst[0] throws. File.Copy does not overwrite, so an existing
-                // target also throws. Both cases are logged, and the method still returns true.
+                // With zero files, lst[0] throws. That is logged, and the method still returns true.
                 if (lst.Count > 1)
                 {
                     //合并
@@ -61,7 +60,7 @@ namespace TenderApp.ClientForm
                 }
                 else
                 {
-                    File.Copy(lst[0], fileName);
+                    File.Copy(lst[0], fileName, true);
                 }
             }
             catch (Exception e)

@@ -61,6 +61,8 @@ namespace TenderApp.ClientForm
             BindGrid();
         }
 
+        List<TenderProjectInfo> source;
+
         /// <summary>
         /// The GET runs on the UI thread during Load. Each field Name must match a
         /// TenderProjectInfo property to show data.
@@ -68,12 +70,19 @@ namespace TenderApp.ClientForm
         private void BindGrid()
         {
             string str = BiddingApp.BLL.Common.GetResponseByGet(BiddingApp.BLL.Common.GetBackupUrlPath() + "TenderProject/GetInfoByYear?companyId=" + departId()+"&years=5");
-            List<TenderProjectInfo> source = BiddingApp.BLL.Common.GetObject<List<TenderProjectInfo>>(str);
+            source = BiddingApp.BLL.Common.GetObject<List<TenderProjectInfo>>(str);
             dgvBidInfo.DataSource = source;
         }
 
+        /// <summary>
+        /// 查询：项目名称、项目经理都包含所输入的文字的行；都不填则是全部
+        /// </summary>
         private void btnQuery_Click(object sender, EventArgs e)
         {
+            if (source != null)
+            {
+                dgvBidInfo.DataSource = source.FindAll(m => m.contractno.IndexOf(txtProjectName.Text.Trim()) > -1 && m.prjmanager.IndexOf(txtManager.Text.Trim()) > -1);
+            }
         }
 
         /// <summary>

@@ -167,6 +167,7 @@ namespace TenderApp.ClientForm
             this.Controls.Add(this.tvMenu);
             this.Controls.Add(this.pnlTop);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Name = "frmMain";
             this.Text = "投标客户端";
             this.Load += new System.EventHandler(this.frmMain_Load);

@@ -123,12 +123,12 @@ namespace TenderApp.ClientForm
                             }
                             FileInfo[] myFilerial = directoryInfo.GetFiles();
                             string newPath = myFileDialog.FileName.Substring(myFileDialog.FileName.LastIndexOf("\\") + 1);
-                            // Files whose names contain the row's current TB file name are removed
-                            // first, so the new upload replaces the previous one. Read-only is
+                            // Files whose names contain the row's current TB file name, if it has one,
+                            // are removed first, so the new upload replaces the previous one. Read-only is
                             // cleared so that Delete does not fail on such files.
                             foreach (FileInfo fileInfo in myFilerial)
                             {
-                                if (fileInfo.Name.Contains(dvList.Rows[e.RowIndex].Cells[6].Value.ToString()))
+                                if (id != "" && fileInfo.Name.Contains(dvList.Rows[e.RowIndex].Cells[6].Value.ToString()))
                                 {
                                     fileInfo.IsReadOnly = false;
                                     fileInfo.Delete();
@@ -155,6 +155,7 @@ namespace TenderApp.ClientForm
                                 data.tbrFile = tbfilename;
                                 //在投标方的xml中插入选中的数据
                                 xmlBLL.updateZtbAttachment(data);
+                                dvList.Rows[e.RowIndex].Cells[6].Value = tbfilename;
                                 AlertForm("文件上传成功！");
                             }
                             else

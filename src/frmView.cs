@@ -24,6 +24,7 @@ namespace TenderApp.ClientForm
         {
             // 仅供查看，不放入投标文件的File\AllPdf
             string pdf = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(FileName) + ".pdf");
+            File.Delete(pdf);
             ConvertWord2PDF(GetPath("File\\Other\\" + FileName), pdf);
             axActiveX1.XSOpenFile(pdf, "");
         }

@@ -133,11 +133,11 @@ namespace TenderApp.ClientForm
                 }
             }
 
-            // The selected rows are used, not e.RowIndex, so header clicks also rebind. If several
-            // rows are selected, the last matching one is shown.
+            // The clicked row is used. A header click takes the selected rows, so it also rebinds; if
+            // several rows are selected, the last matching one is shown.
             foreach (DataGridViewRow row in dgvYuCleanTender.Rows)
             {
-                if (row.Selected)
+                if (e.RowIndex >= 0 ? row.Index == e.RowIndex : row.Selected)
                 {
                     // The exact item name picks the query. An unmatched name leaves dgvData
                     // unchanged.

@@ -163,11 +163,12 @@ namespace TenderApp.Tests
             string doc = Files("技术标.doc");
             File.WriteAllText(doc, "doc");
             Assert.Equal(new[] { "文件上传成功！" }, ClickCell(tb, 3, 0, f => Answer(f, doc)));
-            Assert.True(File.Exists(Files("Other/技术标.doc")));
+            string drawing = Files("图纸.doc");
+            File.WriteAllText(drawing, "doc");
+            Assert.Equal(new[] { "文件上传成功！" }, ClickCell(tb, 3, 1, f => Answer(f, drawing)));
+            Assert.True(File.Exists(Files("Other/技术标.doc")) && File.Exists(Files("Other/图纸.doc")));
             Assert.Equal("技术标.doc", Fields("ZtbAttachment.xml").Single(f => f.GetAttribute("id") == "1").GetAttribute("tbrFile"));
 
-            TestEnv.OpenSection(main, "招标文件附件");
-            tb = TestEnv.OpenSection(main, "投标文件附件");
             AxActiveX viewer = null;
             ClickCell(tb, 4, 0, view =>
             {

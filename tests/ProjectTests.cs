@@ -102,6 +102,13 @@ namespace TenderApp.Tests
             string[] completed = ServerIds("GetInfoByYear");
             Assert.True(completed.Length > 2);
             Assert.Equal(completed, Ids(grid, 1));
+            foreach (var query in new[] { new[] { "YLYY", "王建华", "8005" }, new[] { "YLYY", "赵", "" }, new[] { "", "", string.Join(" ", completed) } })
+            {
+                TestEnv.Field<TextBox>(select, "txtProjectName").Text = query[0];
+                TestEnv.Field<TextBox>(select, "txtManager").Text = query[1];
+                TestEnv.Click(select, "btnQuery_Click");
+                Assert.Equal(query[2], string.Join(" ", Ids(grid, 1)));
+            }
             string name = (string)grid.Rows[0].Cells[2].Value;
             grid.Rows[0].Cells[0].Value = true;
             grid.Rows[2].Cells[0].Value = true;

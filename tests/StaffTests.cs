@@ -55,6 +55,14 @@ namespace TenderApp.Tests
             return timer;
         }
 
+        static int InformationPages()
+        {
+            iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(Path.Combine(TestEnv.BaseDir, "File/AllPdf/Information.pdf"));
+            int pages = reader.NumberOfPages;
+            reader.Close();
+            return pages;
+        }
+
         [Fact]
         public void MainPeopleSelectsRoleSavesAndDeletes()
         {
@@ -129,7 +137,10 @@ namespace TenderApp.Tests
 
             SysMenu menu = SysMenuBLL.GetMenus(Path.Combine(TestEnv.BaseDir, "File/Menu.xml")).SelectMany(m => m.Children).Single(m => m.Name == "人员信息");
             ((BaseForm)form).GeneratePdf(menu);
-            Assert.Equal(2, new iTextSharp.text.pdf.PdfReader(Path.Combine(TestEnv.BaseDir, "File/AllPdf/Information.pdf")).NumberOfPages);
+            Assert.Equal(2, InformationPages());
+            File.Delete(Path.Combine(TestEnv.BaseDir, "File/Html/a202.htm"));
+            ((BaseForm)form).GeneratePdf(menu);
+            Assert.Equal(1, InformationPages());
             main.Close();
         }
 

@@ -128,7 +128,7 @@ namespace TenderApp.ClientForm
                             // cleared so that Delete does not fail on such files.
                             foreach (FileInfo fileInfo in myFilerial)
                             {
-                                if (id != "" && fileInfo.Name.Contains(dvList.Rows[e.RowIndex].Cells[6].Value.ToString()))
+                                if (id != "" && fileInfo.Name.Contains(id))
                                 {
                                     fileInfo.IsReadOnly = false;
                                     fileInfo.Delete();

@@ -1126,11 +1126,12 @@ namespace TenderApp.ClientForm
         public void MergePDFFiles(string[] fileList, string outMergeFile)
         {
             iTextSharp.text.Document document = new iTextSharp.text.Document();
+            // iTextSharp.LGPLv2.Core不关闭传入的流，合并完（或失败）后自己关闭
+            FileStream stream = null;
             try
             {
 
-                // iTextSharp.LGPLv2.Core不关闭传入的流，合并完后自己关闭
-                FileStream stream = new FileStream(outMergeFile, FileMode.Create);
+                stream = new FileStream(outMergeFile, FileMode.Create);
                 iTextSharp.text.pdf.PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(document, stream);
                 document.Open();
                 iTextSharp.text.pdf.PdfContentByte cb = writer.DirectContent;
@@ -1151,13 +1152,23 @@ namespace TenderApp.ClientForm
 
                         cb.AddTemplate(page, 0, 0);
                     }
+                    writer.FreeReader(reader);
+                    reader.Close();
                 }
                 document.Close();
-                stream.Close();
             }
             catch (Exception)
             {
+                // 源文件缺失、损坏或列表为空：合并失败，交给调用者处理
                 document.Close();
+                throw;
+            }
+            finally
+            {
+                if (stream != null)
+                {
+                    stream.Close();
+                }
             }
         }
 

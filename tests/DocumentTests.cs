@@ -289,6 +289,9 @@ namespace TenderApp.Tests
             string merged = Files("merged.pdf");
             new frmSelectCopyFile().MergePDFFiles(new[] { Files("Pdf/tbrxz.pdf"), Files("Pdf/zbgg.pdf") }, merged);
             Assert.Equal(3, Pages(merged).Count);
+            // a missing source or an empty list is a failed merge, not a quiet one
+            Assert.ThrowsAny<System.Exception>(() => new frmSelectCopyFile().MergePDFFiles(new[] { Files("Pdf/tbrxz.pdf"), Files("Pdf/none.pdf") }, merged));
+            Assert.ThrowsAny<System.Exception>(() => new frmSelectCopyFile().MergePDFFiles(new string[0], merged));
         }
     }
 }

@@ -311,6 +311,11 @@ namespace TenderApp.ClientForm
                 frm.TopLevel = false;
                 if (!isHide)
                 {
+                    // 之前显示的子窗体移除后释放
+                    foreach (Control old in palbody.Controls.Cast<Control>().ToArray())
+                    {
+                        old.Dispose();
+                    }
                     palbody.Controls.Clear();
                     frm.Tag = menu;
                     frm.Parent = palbody;
@@ -386,6 +391,8 @@ namespace TenderApp.ClientForm
                 DoFill(webBrowser, "data1", current);
 
                 var latestYear = current.CURRENTYEAR;
+                // 第三列从第二列之后找，不再回到与第一列同年的记录
+                var next = 2;
 
                 if (lst.Count > 1)
                 {
@@ -396,6 +403,7 @@ namespace TenderApp.ClientForm
                             TenderFinanceInfo middle = lst[i];
                             DoFill(webBrowser, "data2", middle);
                             latestYear = middle.CURRENTYEAR;
+                            next = i + 1;
 
                             break;
                         }
@@ -404,7 +412,7 @@ namespace TenderApp.ClientForm
 
                 if (lst.Count > 2)
                 {
-                    for (var i = 2; i < lst.Count; i++)
+                    for (var i = next; i < lst.Count; i++)
                     {
                         if (lst[i] != null && lst[i].CURRENTYEAR != latestYear)
                         {
@@ -668,12 +676,12 @@ namespace TenderApp.ClientForm
                     }
                     if (element.GetAttribute("title").ToString().Equals("投标总价(大写)"))
                     {
-                        element.InnerText = _tenderInfo.TenderPrice;
+                        element.InnerText = _tenderInfo.TenderPriceBig;
 
                     }
                     if (element.GetAttribute("title").ToString().Equals("投标保证金(大写)"))
                     {
-                        element.InnerText = _tenderInfo.TendInsurance;
+                        element.InnerText = _tenderInfo.TendInsuranceBig;
                     }
                     if (element.GetAttribute("title").ToString().Equals("项目经理名称") || element.GetAttribute("title").ToString().Equals("监理姓名"))
                     {
@@ -715,7 +723,7 @@ namespace TenderApp.ClientForm
                 foreach (Match m in regs.Matches(html, 0))
                 {
                     xml.LoadXml(m.Value);
-                    if (j < doc.GetElementsByTagName("input").Count)
+                    if (j < doc.GetElementsByTagName(type).Count)
                     {
                         instr = doc.GetElementsByTagName(type)[j].GetAttribute("value");
                         if (type.Equals("input"))

@@ -10,7 +10,7 @@ namespace TenderApp.ClientForm
 
         [System.Runtime.InteropServices.DllImport("kernel32")]
         private static extern int GetLastError();
-        [System.Runtime.InteropServices.DllImport("kernel32")]
+        [System.Runtime.InteropServices.DllImport("kernel32", SetLastError = true)]
         private static extern IntPtr CreateMutex(
          SECURITY_ATTRIBUTES lpMutexAttributes,
          bool bInitialOwner, string lpName);
@@ -43,9 +43,9 @@ namespace TenderApp.ClientForm
                     // A null security attributes argument gives the mutex the default security
                     // descriptor; the named mutex is what marks this session as already running.
                     IntPtr MyMutex = CreateMutex(null, false, "test");
-                    // GetLastError must be read right after CreateMutex, before any other call
-                    // that could overwrite the thread's last error code.
-                    int lastError = GetLastError();
+                    // CreateMutex's last error, as the runtime saved it right after the call
+                    // (a direct GetLastError may read a code the runtime has overwritten since).
+                    int lastError = System.Runtime.InteropServices.Marshal.GetLastWin32Error();
                     if (lastError != ERROR_ALREADY_EXISTS)
                     {
                         System.Windows.Forms.Application.EnableVisualStyles();

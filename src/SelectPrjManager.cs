@@ -43,6 +43,7 @@ namespace TenderApp.ClientForm
             if (result.Length == 0)
             {
                 this.AlertForm("获取数据为空值，请确保网络正常后，重新打开。");
+                this.Cursor = Cursors.Arrow;
             }
             else
             {

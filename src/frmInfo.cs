@@ -125,6 +125,8 @@ namespace TenderApp.ClientForm
                     row.Cells.Add(cell);
 
                     row.Cells[0].ReadOnly = true;
+                    // 是否必填（custom）随行保存
+                    row.Tag = d.Custom;
                     if (d.key == "tenderPrice")//报价不全部在这里显示
                     {
                         row.Cells[1].ReadOnly = true;
@@ -187,9 +189,7 @@ namespace TenderApp.ClientForm
                         data.Name = dvList.Rows[i].Cells[0].Value.ToString();
 
                         data.ReadOnly = dvList.Rows[i].Cells[1].ReadOnly;
-                        // After BindGrid, column 0 is always read-only, so Custom is saved as true
-                        // for every row.
-                        data.Custom = dvList.Rows[i].Cells[0].ReadOnly;
+                        data.Custom = (bool)dvList.Rows[i].Tag;
                         data.key = dvList.Rows[i].Cells[2].Value.ToString();
 
                         // This relies on the manager name being the second-to-last row and
@@ -268,7 +268,8 @@ namespace TenderApp.ClientForm
                         dv.Rows[rowindex].Cells[1].Value = "";
                     }
                     //将数字转换成中文
-                    dv.Rows[rowindex + 1].Cells[1].Value = changeNumToWord(dv.Rows[rowindex].Cells[1].Value.ToString());
+                    // 金额被清空时大写也为空（changeNumToWord对空值返回null）
+                    dv.Rows[rowindex + 1].Cells[1].Value = changeNumToWord(dv.Rows[rowindex].Cells[1].Value.ToString()) ?? "";
                 }
                 catch (Exception)
                 {
@@ -285,7 +286,11 @@ namespace TenderApp.ClientForm
                 // CreateHtml writes NewTenderInfo.htm from the grid, and the PDF conversion reads
                 // that file, so the conversion must come after it.
                 SaveXml();
-                CreateHtml();
+                // CreateHtml已提示出错，不再用旧文件生成PDF
+                if (!CreateHtml())
+                {
+                    return;
+                }
                 ConvertHtml2PDF(GetPath("File/Html/NewTenderInfo.htm"), GetPath("File/AllPdf/TenderInfo.pdf"));
                 SuccessForm("保存成功！");
             }
@@ -306,7 +311,7 @@ namespace TenderApp.ClientForm
                     Data data = new Data();
                     data.Name = dvList.Rows[i].Cells[0].Value.ToString();
                     data.ReadOnly = dvList.Rows[i].Cells[1].ReadOnly;
-                    data.Custom = dvList.Rows[i].Cells[0].ReadOnly;
+                    data.Custom = (bool)dvList.Rows[i].Tag;
                     data.key = dvList.Rows[i].Cells[2].Value.ToString();
                     // A null cell throws here. The catch in this method then reports the failure,
                     // and nothing is saved.
@@ -380,6 +385,7 @@ namespace TenderApp.ClientForm
             {
                 AlertForm("投标信息不符合要求，录入数据失败！");
                 this.WriteLog(ex);
+                throw;
             }
         }
 
@@ -625,6 +631,13 @@ namespace TenderApp.ClientForm
             {
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
                 return false;
+            }
+            finally
+            {
+                if (sr != null)
+                {
+                    sr.Close();
+                }
             }
 
             // Each Replace changes every occurrence in the whole text, including text put in by

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using BiddingApp.BLL;
@@ -68,6 +69,10 @@ namespace TenderApp.ClientForm
                 frm.TopLevel = false;
                 frm.FormBorderStyle = FormBorderStyle.None;
                 frm.Dock = DockStyle.Fill;
+                foreach (Control old in pnlBody.Controls.Cast<Control>().ToArray())
+                {
+                    old.Dispose();
+                }
                 pnlBody.Controls.Clear();
                 pnlBody.Controls.Add(frm);
                 frm.Show();

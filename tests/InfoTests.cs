@@ -64,6 +64,9 @@ namespace TenderApp.Tests
             }
             Assert.Equal(new[] { "金额大于零！", "单位是（元）,请填写正确的数字。" }, shown);
             Assert.Equal("", amount.Cells[1].Value);
+            // the emptied amount leaves an empty capital row, which saves
+            Assert.Equal(new[] { "保存成功！" }, TestEnv.Run(() => TestEnv.Click(info, "btnSave_Click")));
+            Assert.Equal("", Value(TenderXml, "tenderPriceBig"));
             main.Close();
         }
 
@@ -106,6 +109,8 @@ namespace TenderApp.Tests
             Row(grid, "quality").Cells[1].Value = "合格";
             Assert.Equal(new[] { "保存成功！" }, TestEnv.Run(() => TestEnv.Click(info, "btnSave_Click")));
             Assert.Equal("1200.50", Value(TenderXml, "tenderPrice"));
+            // only the rows marked required stay required
+            Assert.Equal(new[] { "tenderPrice", "margin", "date", "quality", "manager" }, new XmlBLL().getTenderInfoNodes(TenderXml, "field").Where(d => d.Custom).Select(d => d.key));
             Assert.Equal(new[] { "localIP", "webIP", "MAC", "SYS", "CPU" }, new XmlBLL().getTenderInfoNodes(Path.Combine(TestEnv.BaseDir, "File/Xml/HostInfo.xml"), "field").Select(d => d.key));
             string html = File.ReadAllText(Path.Combine(TestEnv.BaseDir, "File/Html/NewTenderInfo.htm"));
             Assert.Contains("<td>示例工程施工项目</td>", html);

@@ -1,7 +1,8 @@
 /* Stand-in for the three kernel32.dll calls of src/Program.cs under mono on Linux (App.config maps
  * dll "i:kernel32" to libkernel32stub.so). CreateMutex takes a machine-wide lock by name: flock on
  * /tmp/<name>.kernel32stub.lock, held until the process exits. If another process (or another handle)
- * holds it, GetLastError then gives 183 (ERROR_ALREADY_EXISTS), else 0. ReleaseMutex returns 1.
+ * holds it, the last error is 183 (ERROR_ALREADY_EXISTS), else 0: GetLastError gives it, and so does
+ * Marshal.GetLastWin32Error (SetLastError=true), which mono reads from errno. ReleaseMutex returns 1.
  * Build: gcc -shared -fPIC -o libkernel32stub.so kernel32stub.c */
 #include <errno.h>
 #include <fcntl.h>
@@ -24,6 +25,7 @@ void *CreateMutex(void *attrs, int initial_owner, const char *name)
     (void)attrs;
     (void)initial_owner;
     last_error = 0;
+    errno = 0;
     if (name == NULL || name[0] == '\0')
         return (void *)(intptr_t)1;                /* an unnamed mutex: private, never "already exists" */
     n = (size_t)snprintf(path, sizeof path, "/tmp/");
@@ -38,10 +40,12 @@ void *CreateMutex(void *attrs, int initial_owner, const char *name)
     if (fd < 0)
     {
         last_error = ERROR_ACCESS_DENIED;
+        errno = last_error;
         return NULL;
     }
     if (flock(fd, LOCK_EX | LOCK_NB) != 0 && errno == EWOULDBLOCK)
         last_error = ERROR_ALREADY_EXISTS;
+    errno = last_error;
     return (void *)(intptr_t)(fd + 1);
 }
 

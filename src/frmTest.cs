@@ -31,8 +31,6 @@ namespace TenderApp.ClientForm
 
         private void frmTest_Load(object sender, EventArgs e)
         {
-            Control.CheckForIllegalCrossThreadCalls = false;
-
             if (!string.IsNullOrEmpty(tbwjPath))
             {
                 textBox2.Text=tbwjPath;
@@ -66,6 +64,14 @@ namespace TenderApp.ClientForm
             //启动线程
             thread.Start();
 
+        }
+
+        /// <summary>
+        /// 检测在线程中运行：结果行交给界面线程写入列表
+        /// </summary>
+        private void AddLine(string text)
+        {
+            Invoke(new Action(() => lbShuchu.Items.Add(text)));
         }
 
         private static bool DecryFile(string path, string toPath)
@@ -118,15 +124,15 @@ namespace TenderApp.ClientForm
             try
             {
                 a = 0;
-                progressBar2.Maximum = 1000;
-                progressBar2.Minimum = 0;
+                Invoke(new Action(() => progressBar2.Maximum = 1000));
+                Invoke(new Action(() => progressBar2.Minimum = 0));
                 a += 100;
-                progressBar2.Value = a;
+                Invoke(new Action(() => progressBar2.Value = a));
                 #region [判断文件类型]
 
 
-                string path = textBox2.Text;
-                if (path.EndsWith(".MTBWJ"))
+                string path = (string)Invoke(new Func<string>(() => textBox2.Text));
+                if (path.EndsWith(".MTBWJ") || path.EndsWith(".TBWJ"))
                 {
                     #region [投标文件批量]
 
@@ -135,8 +141,8 @@ namespace TenderApp.ClientForm
                         Directory.Delete(@"C:\jiemi", true);
                     }
                     string newFilePath = "c:\\jiemi";
-                    lbShuchu.Items.Add("-------------------------------------------------开始---------------------------------------------------");
-                    lbShuchu.Items.Add("解压投标文件中......");
+                    AddLine("-------------------------------------------------开始---------------------------------------------------");
+                    AddLine("解压投标文件中......");
 
                     try
                     {
@@ -167,31 +173,30 @@ namespace TenderApp.ClientForm
                         }
                         catch (Exception)
                         {
-                            lbShuchu.Items.Add("投标文件解密失败！");
+                            AddLine("投标文件解密失败！");
                         }
                     }
                     //如果为真，则读取文件名称，解密成功为True,成功则返回原FileName
                     else
                     {
-                        lbShuchu.Items.Add("投标文件解密失败！");
+                        AddLine("投标文件解密失败！");
                     }
 
 
                     string newPath = @"c:\wpf\";
-                    try
+                    if (Directory.Exists(newPath))
                     {
                         Directory.Delete(newPath, true);
                     }
-                    catch { }
                     string pdfEncptPath = @"c:\wpf\AllPdf\";
                     bool isSuccess = unZipFile(@"c:\jiemi\CA.zip", newPath) == "";
 
 
                     a += 300;
-                    progressBar2.Value = a;
+                    Invoke(new Action(() => progressBar2.Value = a));
                     if (!isSuccess)
                     {
-                        lbShuchu.Items.Add("解压成功");
+                        AddLine("解压成功");
                         #region [读取开标所需文档]
                         bool isSuccessreadOpenBidCompanyInfo = ReadOpenBidCompanyInfo(newPath);
                         if (!isSuccessreadOpenBidCompanyInfo)
@@ -216,7 +221,7 @@ namespace TenderApp.ClientForm
                     else
                     {
                         Directory.Delete(newFilePath, true);
-                        lbShuchu.Items.Add("投标文件解压失败，请重新检测.");
+                        AddLine("投标文件解压失败，请重新检测.");
                         return;
                     }
                     frmCheckSign wc = new frmCheckSign();
@@ -236,8 +241,8 @@ namespace TenderApp.ClientForm
                         Directory.Delete(@"C:\jiemi", true);
                     }
                     string newFilePath = "c:\\jiemi";
-                    lbShuchu.Items.Add("-------------------------------------------------开始---------------------------------------------------");
-                    lbShuchu.Items.Add("解压投标文件中......");
+                    AddLine("-------------------------------------------------开始---------------------------------------------------");
+                    AddLine("解压投标文件中......");
                     ZipHelper.UnZipFile(path, newFilePath);
 
                     string cxxLicense = "<CA_TOOL_LICENSE>";
@@ -256,22 +261,21 @@ namespace TenderApp.ClientForm
                     //如果为真，则读取文件名称，解密成功为True,成功则返回原FileName
                     else
                     {
-                        lbShuchu.Items.Add("投标文件解密失败！");
+                        AddLine("投标文件解密失败！");
                     }
                     string newPath = @"c:\wpf\";
-                    try
+                    if (Directory.Exists(newPath))
                     {
                         Directory.Delete(newPath, true);
                     }
-                    catch { }
                     string pdfEncptPath = @"c:\wpf\";
                     bool isSucces = unZipFile(@"c:\jiemi\CA.zip", newPath) == "";
 
                     a += 300;
-                    progressBar2.Value = a;
+                    Invoke(new Action(() => progressBar2.Value = a));
                     if (!isSucces)
                     {
-                        lbShuchu.Items.Add("解压成功");
+                        AddLine("解压成功");
 
                         #region [读取开标所需文档]
                         bool isSuccessReadOpenBidCompanyInfoSW = ReadOpenBidCompanyInfoSW(newPath);
@@ -297,7 +301,7 @@ namespace TenderApp.ClientForm
                     else
                     {
                         Directory.Delete(newFilePath, true);
-                        lbShuchu.Items.Add("投标文件解压失败，请重新检测.");
+                        AddLine("投标文件解压失败，请重新检测.");
                         return;
                     }
 
@@ -331,7 +335,7 @@ namespace TenderApp.ClientForm
 
             MethodSetting methodSetting = bllXml.GetMethodSetting(filename);
 
-            lbShuchu.Items.Add("-------------------------------------------检测开标所需文档-------------------------------------------");
+            AddLine("-------------------------------------------检测开标所需文档-------------------------------------------");
             bool success = true;
             XmlDocument doc = new XmlDocument();
             doc.Load(zbwjUrl + "TenderMenu.xml");
@@ -352,15 +356,15 @@ namespace TenderApp.ClientForm
                                     if (Convert.ToBoolean(child.Attributes["isSelect"].Value))
                                     {
                                         Thread.Sleep(200);
-                                        lbShuchu.Items.Add("检测" + child.Attributes["name"].Value + "中......");
+                                        AddLine("检测" + child.Attributes["name"].Value + "中......");
                                         Thread.Sleep(500);
                                         if (File.Exists(pdfEncptPath + child.Attributes["pdf"].Value))
                                         {
-                                            lbShuchu.Items.Add("成功！");
+                                            AddLine("成功！");
                                         }
                                         else
                                         {
-                                            lbShuchu.Items.Add("PDF缺失！");
+                                            AddLine("PDF缺失！");
                                             return false;
                                         }
                                     }
@@ -374,15 +378,15 @@ namespace TenderApp.ClientForm
                                 if (Convert.ToBoolean(xn.Attributes["isSelect"].Value))
                                 {
                                     Thread.Sleep(200);
-                                    lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                    AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                     Thread.Sleep(500);
                                     if (File.Exists(pdfEncptPath + xn.Attributes["pdf"].Value))
                                     {
-                                        lbShuchu.Items.Add("成功！");
+                                        AddLine("成功！");
                                     }
                                     else
                                     {
-                                        lbShuchu.Items.Add("PDF缺失！");
+                                        AddLine("PDF缺失！");
                                         return false;
                                     }
                                 }
@@ -398,16 +402,16 @@ namespace TenderApp.ClientForm
                             foreach (XmlNode xnl in nodel)
                             {
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xnl.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xnl.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 string filevalue = Path.GetFileName(xnl.InnerText.ToString());
                                 if (File.Exists(NewPath + filevalue))
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("PDF缺失！");
+                                    AddLine("PDF缺失！");
                                     return false;
                                 }
                             }
@@ -422,16 +426,16 @@ namespace TenderApp.ClientForm
                     foreach (XmlNode xnzb in nodelzb)
                     {
                         Thread.Sleep(200);
-                        lbShuchu.Items.Add("检测" + xnzb.Attributes["name"].Value + "中......");
+                        AddLine("检测" + xnzb.Attributes["name"].Value + "中......");
                         string pdfPath = @"c:\wpf\";
                         Thread.Sleep(500);
                         if (File.Exists(pdfPath + xnzb.Attributes["file"].Value))
                         {
-                            lbShuchu.Items.Add("成功！");
+                            AddLine("成功！");
                         }
                         else
                         {
-                            lbShuchu.Items.Add("文件缺失！");
+                            AddLine("文件缺失！");
                             return false;
                         }
                     }
@@ -449,15 +453,15 @@ namespace TenderApp.ClientForm
                                     if (Convert.ToBoolean(child.Attributes["isSelect"].Value) && child.Attributes["name"].Value != "投标函（报价）" && child.Attributes["name"].Value != "投标函（报价文件）")
                                     {
                                         Thread.Sleep(200);
-                                        lbShuchu.Items.Add("检测" + child.Attributes["name"].Value + "中......");
+                                        AddLine("检测" + child.Attributes["name"].Value + "中......");
                                         Thread.Sleep(500);
                                         if (File.Exists(pdfEncptPath + child.Attributes["pdf"].Value))
                                         {
-                                            lbShuchu.Items.Add("成功！");
+                                            AddLine("成功！");
                                         }
                                         else
                                         {
-                                            lbShuchu.Items.Add("PDF缺失！");
+                                            AddLine("PDF缺失！");
                                             return false;
                                         }
                                     }
@@ -472,15 +476,15 @@ namespace TenderApp.ClientForm
                                 if (Convert.ToBoolean(xn.Attributes["isSelect"].Value))
                                 {
                                     Thread.Sleep(200);
-                                    lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                    AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                     Thread.Sleep(500);
                                     if (File.Exists(pdfEncptPath + xn.Attributes["pdf"].Value))
                                     {
-                                        lbShuchu.Items.Add("成功！");
+                                        AddLine("成功！");
                                     }
                                     else
                                     {
-                                        lbShuchu.Items.Add("PDF缺失！");
+                                        AddLine("PDF缺失！");
                                         return false;
                                     }
                                 }
@@ -497,16 +501,16 @@ namespace TenderApp.ClientForm
                             foreach (XmlNode xnl in nodel)
                             {
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xnl.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xnl.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 string filevalue = Path.GetFileName(xnl.InnerText.ToString());
                                 if (File.Exists(NewPath + filevalue))
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("PDF缺失！");
+                                    AddLine("PDF缺失！");
                                     return false;
                                 }
                             }
@@ -520,13 +524,13 @@ namespace TenderApp.ClientForm
 
             catch (Exception e)
             {
-                lbShuchu.Items.Add("检测开标所需文档中失败！");
-                lbShuchu.Items.Add(e.Message);
+                AddLine("检测开标所需文档中失败！");
+                AddLine(e.Message);
                 success = false;
             }
 
             a += 300;
-            progressBar2.Value = a;
+            Invoke(new Action(() => progressBar2.Value = a));
 
             return success;
 
@@ -546,7 +550,7 @@ namespace TenderApp.ClientForm
             XmlBLL bllXml = new XmlBLL();
             MethodSetting methodSetting = bllXml.GetMethodSetting(filename);
             zbwjUrl += "Xml/";
-            lbShuchu.Items.Add("-------------------------------------------检测开标所需数据-------------------------------------------");
+            AddLine("-------------------------------------------检测开标所需数据-------------------------------------------");
             bool success = true;
             try
             {
@@ -562,72 +566,72 @@ namespace TenderApp.ClientForm
                         {
                             case "tenderPrice":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 double cprice;
                                 if (double.TryParse(xn.InnerText, out cprice))
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
                             case "date":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 if (xn.InnerText != "")
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
                             case "margin":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 if (xn.InnerText != "")
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
                             case "quality":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 if (xn.InnerText != "")
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
                             case "manager":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 if (xn.InnerText != "")
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
@@ -642,57 +646,57 @@ namespace TenderApp.ClientForm
 
                             case "date":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 if (xn.InnerText != "")
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
                             case "margin":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 if (xn.InnerText != "")
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
                             case "quality":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 if (xn.InnerText != "")
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
                             case "manager":
                                 Thread.Sleep(200);
-                                lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                                AddLine("检测" + xn.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
                                 if (xn.InnerText != "")
                                 {
-                                    lbShuchu.Items.Add("成功！");
+                                    AddLine("成功！");
                                 }
                                 else
                                 {
-                                    lbShuchu.Items.Add("失败！");
+                                    AddLine("失败！");
                                     success = false; return success;
                                 }
                                 break;
@@ -705,12 +709,12 @@ namespace TenderApp.ClientForm
             }
             catch (Exception)
             {
-                lbShuchu.Items.Add("检测开标所需数据中失败！");
+                AddLine("检测开标所需数据中失败！");
                 success = false;
             }
 
             a += 300;
-            progressBar2.Value = a;
+            Invoke(new Action(() => progressBar2.Value = a));
 
             return success;
         }
@@ -719,7 +723,7 @@ namespace TenderApp.ClientForm
         {
 
             zbwjUrl += "Xml/";
-            lbShuchu.Items.Add("-------------------------------------------检测开标所需数据-------------------------------------------");
+            AddLine("-------------------------------------------检测开标所需数据-------------------------------------------");
             bool success = true;
             try
             {
@@ -733,72 +737,72 @@ namespace TenderApp.ClientForm
                     {
                         case "tenderPrice":
                             Thread.Sleep(200);
-                            lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                            AddLine("检测" + xn.Attributes["name"].Value + "中......");
                             Thread.Sleep(500);
                             double cprice;
                             if (double.TryParse(xn.InnerText, out cprice))
                             {
-                                lbShuchu.Items.Add("成功！");
+                                AddLine("成功！");
                             }
                             else
                             {
-                                lbShuchu.Items.Add("失败！");
+                                AddLine("失败！");
                                 success = false; return success;
                             }
                             break;
                         case "date":
                             Thread.Sleep(200);
-                            lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                            AddLine("检测" + xn.Attributes["name"].Value + "中......");
                             Thread.Sleep(500);
                             if (xn.InnerText != "")
                             {
-                                lbShuchu.Items.Add("成功！");
+                                AddLine("成功！");
                             }
                             else
                             {
-                                lbShuchu.Items.Add("失败！");
+                                AddLine("失败！");
                                 success = false; return success;
                             }
                             break;
                         case "margin":
                             Thread.Sleep(200);
-                            lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                            AddLine("检测" + xn.Attributes["name"].Value + "中......");
                             Thread.Sleep(500);
                             if (xn.InnerText != "")
                             {
-                                lbShuchu.Items.Add("成功！");
+                                AddLine("成功！");
                             }
                             else
                             {
-                                lbShuchu.Items.Add("失败！");
+                                AddLine("失败！");
                                 success = false; return success;
                             }
                             break;
                         case "quality":
                             Thread.Sleep(200);
-                            lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                            AddLine("检测" + xn.Attributes["name"].Value + "中......");
                             Thread.Sleep(500);
                             if (xn.InnerText != "")
                             {
-                                lbShuchu.Items.Add("成功！");
+                                AddLine("成功！");
                             }
                             else
                             {
-                                lbShuchu.Items.Add("失败！");
+                                AddLine("失败！");
                                 success = false; return success;
                             }
                             break;
                         case "manager":
                             Thread.Sleep(200);
-                            lbShuchu.Items.Add("检测" + xn.Attributes["name"].Value + "中......");
+                            AddLine("检测" + xn.Attributes["name"].Value + "中......");
                             Thread.Sleep(500);
                             if (xn.InnerText != "")
                             {
-                                lbShuchu.Items.Add("成功！");
+                                AddLine("成功！");
                             }
                             else
                             {
-                                lbShuchu.Items.Add("失败！");
+                                AddLine("失败！");
                                 success = false; return success;
                             }
                             break;
@@ -810,12 +814,12 @@ namespace TenderApp.ClientForm
             }
             catch (Exception)
             {
-                lbShuchu.Items.Add("检测开标所需数据中失败！");
+                AddLine("检测开标所需数据中失败！");
                 success = false;
             }
 
             a += 300;
-            progressBar2.Value = a;
+            Invoke(new Action(() => progressBar2.Value = a));
 
             return success;
         }
@@ -823,41 +827,41 @@ namespace TenderApp.ClientForm
         private bool ReadAndWritePdfXmlDataSW(string zbwjUrl, string pdfEncptPath)
         {
 
-            lbShuchu.Items.Add("-------------------------------------------检测开标所需文档-------------------------------------------");
+            AddLine("-------------------------------------------检测开标所需文档-------------------------------------------");
             bool success = true;
             try
             {
-                lbShuchu.Items.Add("检测封面中......");
+                AddLine("检测封面中......");
 
                 if (File.Exists(pdfEncptPath + "CoverSW.pdf"))
                 {
-                    lbShuchu.Items.Add("成功！");
+                    AddLine("成功！");
                 }
                 else
                 {
-                    lbShuchu.Items.Add("文件缺失！");
+                    AddLine("文件缺失！");
                     return false;
                 }
-                lbShuchu.Items.Add("检测投标函中......");
+                AddLine("检测投标函中......");
                 if (File.Exists(pdfEncptPath + "tbLetter.pdf"))
                 {
-                    lbShuchu.Items.Add("成功！");
+                    AddLine("成功！");
                 }
                 else
                 {
-                    lbShuchu.Items.Add("文件缺失！");
+                    AddLine("文件缺失！");
                     return false;
                 }
                 Thread.Sleep(200);
-                lbShuchu.Items.Add("检测工程量清单中......");
+                AddLine("检测工程量清单中......");
 
                 if (File.Exists(pdfEncptPath + "qingdan.pdf"))
                 {
-                    lbShuchu.Items.Add("成功！");
+                    AddLine("成功！");
                 }
                 else
                 {
-                    lbShuchu.Items.Add("文件缺失！");
+                    AddLine("文件缺失！");
                     return false;
                 }
 
@@ -870,16 +874,16 @@ namespace TenderApp.ClientForm
                     Thread.Sleep(200);
                     if (xnzb.Attributes["name"].Value == "清单TB")
                     {
-                        lbShuchu.Items.Add("检测" + xnzb.Attributes["name"].Value + "中......");
+                        AddLine("检测" + xnzb.Attributes["name"].Value + "中......");
                         string pdfPath = @"c:\wpf\";
                         Thread.Sleep(500);
                         if (File.Exists(pdfPath + xnzb.Attributes["file"].Value))
                         {
-                            lbShuchu.Items.Add("成功！");
+                            AddLine("成功！");
                         }
                         else
                         {
-                            lbShuchu.Items.Add("文件缺失！");
+                            AddLine("文件缺失！");
                             return false;
                         }
                     }
@@ -887,14 +891,14 @@ namespace TenderApp.ClientForm
 
                 if (File.Exists(pdfEncptPath + "hetongyongkuangusuan.pdf"))
                 {
-                    lbShuchu.Items.Add("检测合同用款估算表中......");
+                    AddLine("检测合同用款估算表中......");
                     if (File.Exists(pdfEncptPath + "hetongyongkuangusuan.pdf"))
                     {
-                        lbShuchu.Items.Add("成功！");
+                        AddLine("成功！");
                     }
                     else
                     {
-                        lbShuchu.Items.Add("文件缺失！");
+                        AddLine("文件缺失！");
                         return false;
                     }
                 }
@@ -905,13 +909,13 @@ namespace TenderApp.ClientForm
 
             catch (Exception e)
             {
-                lbShuchu.Items.Add("检测开标所需文档中失败！");
-                lbShuchu.Items.Add(e.Message);
+                AddLine("检测开标所需文档中失败！");
+                AddLine(e.Message);
                 success = false;
             }
 
             a += 300;
-            progressBar2.Value = a;
+            Invoke(new Action(() => progressBar2.Value = a));
 
             return success;
 
@@ -925,14 +929,16 @@ namespace TenderApp.ClientForm
         /// </summary>
         /// <param name="TargetFile">zip文件</param>
         /// <param name="fileDir">解压路径</param>
-        /// <returns></returns>
+        /// <returns>成功返回根目录下的文件名（默认" "），失败返回""</returns>
         public static string unZipFile(string TargetFile, string fileDir)
         {
             string rootFile = " ";
+            ICSharpCode.SharpZipLib.Zip.ZipInputStream s = null;
+            FileStream streamWriter = null;
             try
             {
                 //读取压缩文件(zip文件),准备解压缩 
-                ICSharpCode.SharpZipLib.Zip.ZipInputStream s = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(TargetFile.Trim()));
+                s = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(TargetFile.Trim()));
                 ICSharpCode.SharpZipLib.Zip.ZipEntry theEntry;
                 string path = fileDir;
                 string rootDir = " ";
@@ -951,9 +957,9 @@ namespace TenderApp.ClientForm
                     string fileName = Path.GetFileName(theEntry.Name);  //根目录下的第一个子文件夹及其下面的文件名 
                     if (dir != " ")  //创建根目录下的子文件夹,不限制级别 
                     {
-                        if (!Directory.Exists(fileDir + "\\" + dir))
+                        path = fileDir + "\\" + dir;
+                        if (!Directory.Exists(path))
                         {
-                            path = fileDir + "\\" + dir;
                             Directory.CreateDirectory(path);
                         }
                     }
@@ -978,7 +984,7 @@ namespace TenderApp.ClientForm
                     {
                         //以下为解压缩zip文件的基本步骤  
                         //基本思路就是遍历压缩文件里的所有文件，创建一个相同的文件。  
-                        FileStream streamWriter = File.Create(path + "\\" + fileName);
+                        streamWriter = File.Create(path + "\\" + fileName);
                         int size = 2048;
                         byte[] data = new byte[2048];
                         while (true)
@@ -995,9 +1001,11 @@ namespace TenderApp.ClientForm
                 s.Close();
                 return rootFile;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                if (streamWriter != null) streamWriter.Close();
+                if (s != null) s.Close();
+                return "";
             }
         }
         #endregion
@@ -1116,6 +1124,7 @@ namespace TenderApp.ClientForm
                    myBrush,
                    e.Bounds,
                    StringFormat.GenericDefault);
+                f.Dispose();
             }
             else
             {

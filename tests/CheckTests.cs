@@ -11,11 +11,14 @@ namespace TenderApp.Tests
 {
     public class CheckTests
     {
-        [Fact]
-        public void BidFileCheckUnpacksThenStopsAtTheCaToolLicence()
+        [Theory]
+        [InlineData("test.MTBWJ")]
+        [InlineData("test.TBWJ")]
+        [InlineData("test.SWWJ")]
+        public void BidFileCheckUnpacksThenStopsAtTheCaToolLicence(string name)
         {
             TestEnv.LoggedIn();
-            string package = Path.Combine(TestEnv.BaseDir, "test.MTBWJ");
+            string package = Path.Combine(TestEnv.BaseDir, name);
             using (ZipOutputStream zip = new ZipOutputStream(File.Create(package)))
             {
                 zip.PutNextEntry(new ZipEntry("CA.TBWJ"));
@@ -25,15 +28,35 @@ namespace TenderApp.Tests
             Form form = TestEnv.OpenSection(main, "投标文件检测");
             // 选择 (button5) puts the chosen file's name here.
             TestEnv.Field<TextBox>(form, "textBox2").Text = package;
+            ListBox list = TestEnv.Field<ListBox>(form, "lbShuchu");
             List<Form> opened = new List<Form>();
-            // 检测 (button6) runs NewMethod on a thread of its own; here it runs on the test's thread.
-            List<string> messages = TestEnv.Run(() => TestEnv.Call(form, "NewMethod"), DialogResult.OK, f => { opened.Add(f); f.Close(); });
-            List<string> lines = TestEnv.Field<ListBox>(form, "lbShuchu").Items.Cast<string>().ToList();
+            // 检测 (button6) runs NewMethod on a thread of its own, here with the framework's cross-thread check on.
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            List<string> messages;
+            try
+            {
+                messages = TestEnv.Run(() =>
+                {
+                    TestEnv.Click(form, "button6_Click");
+                    for (int i = 0; i < 500 && list.Items.Count < 4; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }, DialogResult.OK, f => { opened.Add(f); f.Close(); });
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+            }
+            List<string> lines = list.Items.Cast<string>().ToList();
             main.Close();
 
-            Assert.True(File.Exists(Path.Combine(TestEnv.BaseDir, "c:/jiemi/CA.TBWJ")));
-            Assert.Contains("投标文件解密失败！", lines);
-            Assert.Equal(new[] { "检查公司信息失败，请从新生成投标文件." }, messages);
+            // No CA.zip without the licence: the unpacking of the decrypted file fails and the check stops.
+            Assert.Equal(new[] { "-------------------------------------------------开始---------------------------------------------------", "解压投标文件中......", "投标文件解密失败！", "投标文件解压失败，请重新检测." }, lines);
+            Assert.False(Directory.Exists(Path.Combine(TestEnv.BaseDir, "c:/jiemi")));
+            Assert.Empty(messages);
             Assert.Empty(opened);
         }
 

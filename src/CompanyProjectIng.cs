@@ -41,8 +41,7 @@ namespace TenderApp.ClientForm
         /// <returns></returns>
         public override bool GeneratePdf(SysMenu sysMenu)
         {
-            // Any failure, including a conversion error, is only logged, and the method returns
-            // true either way.
+            // Any failure, including a conversion error, is logged, and the method returns false.
             try
             {
                 if (sysMenu.File.Length > 0)
@@ -79,6 +78,7 @@ namespace TenderApp.ClientForm
             catch (Exception ex)
             {
                 WriteLog(ex);
+                return false;
             }
 
             return true;

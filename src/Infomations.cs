@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using BiddingApp.BLL;
 using BiddingApp.Entity;
@@ -52,7 +53,7 @@ namespace TenderApp.ClientForm
                     }
                 }
                 string fileName = GetPath("File/AllPdf/") + sysMenu.PdfFile;
-                // With zero files, lst[0] throws. That is logged, and the method still returns true.
+                // With zero files, lst[0] throws. That is logged, and the method returns false.
                 if (lst.Count > 1)
                 {
                     //合并
@@ -66,6 +67,7 @@ namespace TenderApp.ClientForm
             catch (Exception e)
             {
                 base.WriteLog(e);
+                return false;
             }
 
             return true;
@@ -140,6 +142,7 @@ namespace TenderApp.ClientForm
                     }
                     else
                     {
+                        isRequestLoad = false;
                         u.Text = tags.title.Trim();
                     }
                     // The Tag is "id,name". AfterSelect splits it on ',' and takes the id from
@@ -203,9 +206,9 @@ namespace TenderApp.ClientForm
                     if (string.IsNullOrEmpty(perName) == false)
                     {
                         // This guards against a response for another person. Only the first
-                        // record's name is compared with the node text. On a mismatch no file is
-                        // written, so clicking again retries the request.
-                        if (lm[0].name.Trim() != perName.Trim())
+                        // record's name is compared with the node text. On an empty list or a
+                        // mismatch no file is written, so clicking again retries the request.
+                        if (lm.Count == 0 || lm[0].name.Trim() != perName.Trim())
                         {
                             MessageBox.Show("获取数据异常，请重新点击节点获取数据。");
                             return;
@@ -254,6 +257,7 @@ namespace TenderApp.ClientForm
                 string content = "";
                 reader = new StreamReader(html, System.Text.Encoding.UTF8);
                 content = reader.ReadToEnd();
+                reader.Close();
                 //============
                 for (int i = 0; i < 11; i++)
                 {
@@ -328,7 +332,7 @@ namespace TenderApp.ClientForm
                 HTMLDocumentClass _doc = this.webBrowser1.Document.DomDocument as HTMLDocumentClass;
                 // Rows marked title="pro" are the ones added below. Removing them first keeps a
                 // repeated selection from duplicating rows.
-                foreach (IHTMLElement itemTags in _doc.getElementsByTagName("tr"))
+                foreach (IHTMLElement itemTags in _doc.getElementsByTagName("tr").Cast<IHTMLElement>().ToList())
                 {
                     if (itemTags.getAttribute("title", 0) != null && itemTags.getAttribute("title", 0).Equals("pro"))
                     {
@@ -425,7 +429,7 @@ namespace TenderApp.ClientForm
                         + " value=\"" + WebUtility.HtmlEncode(item.prjname) + "\" /></td>";
                     temp += "<td><input disabled=\"disabled\" class=\"text\" name=\"jobcontents[" + i + "]\""
                         + " value=\"" + WebUtility.HtmlEncode(item.duty) + "\" /></td>";
-                    temp += "<td><input disabled=\"disabled\" class=\"text\" name=\"telcontents[" + i + "]\""
+                    temp += "<td><input class=\"text\" name=\"telcontents[" + i + "]\""
                         + " value=\"" + WebUtility.HtmlEncode(item.tel) + "\" /></td>";
                     temp += "</tr>";
                 }

@@ -61,8 +61,8 @@ namespace TenderApp.ClientForm
             catch (System.Exception ex)
             {
                 WriteLog(ex);
+                return false;
             }
-            // Returns true even when the conversion throws; failures reach only the log.
             return true;
         }
         #endregion

@@ -172,13 +172,12 @@ namespace TenderApp.ClientForm
         }
 
         /// <summary>
-        /// Success is judged only by whether the htm file exists afterwards; pdfhtml reports its
-        /// own errors.
+        /// Success needs pdfhtml to succeed and the htm file to exist afterwards; pdfhtml reports
+        /// its own errors.
         /// </summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
-            pdfhtml();
-            if (File.Exists(getFilePath("File\\Html\\ProjectManagerOrgTable.htm")))
+            if (pdfhtml() && File.Exists(getFilePath("File\\Html\\ProjectManagerOrgTable.htm")))
             {
                 SuccessForm("保存成功！");
             }
@@ -201,7 +200,7 @@ namespace TenderApp.ClientForm
         /// Rewrites the htm template in place. Blank lines are dropped, reading stops at the line
         /// holding &lt;/html&gt;, and the tbody content is replaced with one row per person.
         /// </summary>
-        private void pdfhtml()
+        private bool pdfhtml()
         {
             try
             {
@@ -285,12 +284,14 @@ namespace TenderApp.ClientForm
                     sw.Flush();
                     sw.Close();
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 WriteLog(ex);
 
                 AlertForm("程序出错，请稍后再试！");
+                return false;
             }
         }
 
@@ -298,7 +299,7 @@ namespace TenderApp.ClientForm
         {
             try
             {
-                // An empty File converts nothing but still returns true, as every path does.
+                // An empty File converts nothing but still returns true.
                 if (sysMenu.File.Length > 0)
                 {
                     string htmlSouceFile = GetPath("File/Html/" + sysMenu.File);
@@ -307,7 +308,7 @@ namespace TenderApp.ClientForm
                     {
                         // The pdf name comes from cutting at ".htm", for example
                         // "ProjectManagerOrgTable.htm" gives "ProjectManagerOrgTable.pdf". A name
-                        // without ".htm" makes Substring throw, which is only logged.
+                        // without ".htm" makes Substring throw, which is logged and returns false.
                         pdfDestination = GetPath("File/AllPdf/" + sysMenu.File.Substring(0, sysMenu.File.IndexOf(".htm")) + ".pdf");
                     }
                     else
@@ -326,6 +327,7 @@ namespace TenderApp.ClientForm
             catch (Exception ioe)
             {
                 WriteLog(ioe);
+                return false;
             }
             return true;
         }

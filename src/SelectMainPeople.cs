@@ -52,7 +52,7 @@ namespace TenderApp.ClientForm
         {
             dgvSelectManager.AutoGenerateColumns = false;
 
-            string apiurl = Common.GetBackupUrlPath() + "tendercompany/GetPersonByCompany?companyId=" + this.departId() + "&name=" + txtPrjManagerName.Text.Trim();
+            string apiurl = Common.GetBackupUrlPath() + "tendercompany/GetPersonByCompany?companyId=" + this.departId() + "&name=" + Uri.EscapeDataString(txtPrjManagerName.Text.Trim());
             string result = Common.GetResponseByGet(apiurl);
             if (result.Length == 0)
             {
@@ -81,6 +81,7 @@ namespace TenderApp.ClientForm
         {
             try
             {
+                lst = new List<People>();
                 if (dgvSelectManager.Rows.Count > 0)
                 {
                     string path = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
@@ -130,8 +131,8 @@ namespace TenderApp.ClientForm
                     }
                     ProjectMainPeople pmp = ((ProjectMainPeople)this.Owner);
                     lst.AddRange(lstExist);
-                    pmp.proData(lst);
                     xmlBLL.CreateAppoint(path, lst, false);
+                    pmp.proData(lst);
                     this.Close();
                 }
                 else
@@ -140,8 +141,9 @@ namespace TenderApp.ClientForm
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WriteLog(ex);
                 AlertForm("程序出错，请稍后再试！");
             }
         }

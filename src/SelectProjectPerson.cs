@@ -58,7 +58,7 @@ namespace TenderApp.ClientForm
                 #region 外网 查询
                 string url = BiddingApp.BLL.Common.GetBackupUrlPath() + "tendercompany/GetPersonQuaInfo?" +
                     "companyId=" + this.departId() +
-                    "&name=" + name + "&paraId=";
+                    "&name=" + Uri.EscapeDataString(name) + "&paraId=";
 
                 string str = BiddingApp.BLL.Common.GetResponseByGet(url);
 

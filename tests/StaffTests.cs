@@ -116,12 +116,13 @@ namespace TenderApp.Tests
             {
                 new People { id = "201", name = "王建华", career = "项目经理", filepath = "a201.htm" },
                 new People { id = "202", name = "李明", career = "技术负责人", filepath = "a202.htm" },
-                new People { id = "207", name = "赵国平", career = "项目经理", filepath = "a207.htm" }
+                new People { id = "207", name = "赵国平", career = "项目经理", filepath = "a207.htm" },
+                new People { id = "299", name = "周敏", career = "技术负责人", filepath = "a299.htm" } // not on the server
             }, true);
             TestEnv.OpenSection(main, "主要人员"); // another menu first, so that 人员信息 is selected anew
             Form form = TestEnv.OpenSection(main, "人员信息");
             TreeView tree = TestEnv.Field<TreeView>(form, "tvview");
-            Assert.Equal("项目经理(王建华,赵国平) 技术负责人(李明)", string.Join(" ", tree.Nodes[0].Nodes.Cast<TreeNode>()
+            Assert.Equal("项目经理(王建华,赵国平) 技术负责人(李明,周敏)", string.Join(" ", tree.Nodes[0].Nodes.Cast<TreeNode>()
                 .Select(n => n.Text + "(" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Text)) + ")")));
 
             tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
@@ -133,6 +134,7 @@ namespace TenderApp.Tests
             Form picker = Application.OpenForms.OfType<SelectPersonProject>().Single();
             Assert.Equal(new[] { "2021-04-10 00:00:00", "2023-02-20 00:00:00" }, TestEnv.Field<DataGridView>(picker, "dgvpro").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["begintime"].Value));
             picker.Close();
+            Assert.Equal(new[] { "获取数据异常，请重新点击节点获取数据。" }, TestEnv.Run(() => tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[1]));
             loaded.Dispose();
 
             SysMenu menu = SysMenuBLL.GetMenus(Path.Combine(TestEnv.BaseDir, "File/Menu.xml")).SelectMany(m => m.Children).Single(m => m.Name == "人员信息");
@@ -141,6 +143,8 @@ namespace TenderApp.Tests
             File.Delete(Path.Combine(TestEnv.BaseDir, "File/Html/a202.htm"));
             ((BaseForm)form).GeneratePdf(menu);
             Assert.Equal(1, InformationPages());
+            File.Delete(Path.Combine(TestEnv.BaseDir, "File/Html/a201.htm"));
+            Assert.False(((BaseForm)form).GeneratePdf(menu));
             main.Close();
         }
 
@@ -195,7 +199,7 @@ namespace TenderApp.Tests
                 new People { id = "", name = "无号", career = "资料员" }
             }, false);
             Assert.Equal("True", bll.getAppoint_datas(path));
-            // People without a career come before the groups: the tree recurses into every entry after the first group.
+            // People without a career come before the groups.
             Assert.Equal(new[] { "2 乙", " 项目经理", " 安全员" }, bll.getFileByXml(path, "").Select(i => i.id + " " + (i.id == "" ? i.parent : i.title)));
             Assert.Equal(new[] { "1 甲", "4 丁" }, bll.getFileByXml(path, "项目经理").Select(i => i.id + " " + i.name));
 

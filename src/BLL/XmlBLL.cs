@@ -195,7 +195,7 @@ namespace BiddingApp.BLL
                     persons.Add(new information { id = people.id, parent = people.career, title = people.name, name = people.name });
                 }
             }
-            // 人员排在分组前：调用方遇到第一个分组后，对其后的每一项都按parent递归
+            // 人员排在分组前
             persons.AddRange(groups);
             return persons;
         }

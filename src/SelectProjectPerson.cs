@@ -34,6 +34,11 @@ namespace TenderApp.ClientForm
             this.lstExist = lsts;
         }
 
+        /// <summary>
+        /// 打开本窗体的子窗体（主窗体中显示的人员界面）。mono的ShowDialog会把Form.Owner换成当前激活的顶层窗体（主窗体），所以调用方设置的Owner另存在这里
+        /// </summary>
+        public new Form Owner { get; set; }
+
         private void SelectProjectPerson_Load(object sender, EventArgs e)
         {
             BindGrid();

@@ -100,8 +100,8 @@ namespace TenderApp.ClientForm
                 }
                 // A stored file matches by type prefix whatever its extension, so "图纸—TB.pdf" is
                 // replaced by a new ".dwg". Confirming deletes it, updates that type's XML entry
-                // and copies the file. Declining closes without copying. On success or decline the
-                // first match ends the handler.
+                // and copies the file. Declining closes without copying. On success, failure or
+                // decline the first match ends the handler.
                 foreach (FileInfo file in files)
                 {
                     if (file.Name.Contains(Name1))
@@ -132,6 +132,7 @@ namespace TenderApp.ClientForm
                             catch (Exception ex)
                             {
                                 System.Windows.Forms.MessageBox.Show(ex.ToString());
+                                return;
                             }
                         }
                         else

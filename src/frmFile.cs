@@ -70,8 +70,14 @@ namespace TenderApp.ClientForm
         private void btnExport_Click(object sender, EventArgs e)
         {
             XS_PDF_DoS.text.PDFfactory pdfFac = new XS_PDF_DoS.text.PDFfactory();
+            string list = CreateXml();
+            // A list that could not be written was already reported.
+            if (list == null)
+            {
+                return;
+            }
             if (pdfFac.MergePdfFilesOverloads(getFilePath("File\\Pdf\\newpdf.pdf"),
-            CreateXml()))
+            list))
             {
 
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
@@ -119,8 +125,8 @@ namespace TenderApp.ClientForm
         }
 
         /// <summary>
-        /// Rebuilds printBids.xml from scratch and returns its path as the merge input. Menu order
-        /// sets the merge order.
+        /// Rebuilds printBids.xml from scratch and returns its path as the merge input, or null
+        /// after showing why it could not be written. Menu order sets the merge order.
         /// </summary>
         private string CreateXml()
         {
@@ -142,7 +148,9 @@ namespace TenderApp.ClientForm
             }
             catch (Exception e)
             {
-                Console.WriteLine(e.Message);
+                WriteLog(e);
+                AlertForm(e.Message);
+                return null;
             }
             XmlDocument xmldoc1 = new XmlDocument();
             // No external DTDs or entities are resolved while loading.

@@ -33,7 +33,6 @@ namespace TenderApp.ClientForm
             cmbType.Items.Add("财务信息");
             cmbType.Items.Add("人员构成");
             cmbType.Items.Add("人员明细");
-            cmbType.Items.Add("人员资质");
             cmbType.Items.Add("设备明细");
             cmbType.Items.Add("在建工程");
             cmbType.Items.Add("业绩工程");
@@ -57,20 +56,19 @@ namespace TenderApp.ClientForm
             {
                 return;
             }
-            // Replace works on the whole response text, not one field, so each code becomes its
-            // category name wherever it occurs, before deserializing. No code is contained in
-            // another, so the order of these calls does not change the result.
-            list = list.Replace("BaseInfo", "企业基本信息");         //企业基本
-            list = list.Replace("QuaInfo", "资质资格信息");     //资质资格
-            list = list.Replace("FinanceInfo", "财务信息");   //财务信息
-            list = list.Replace("PersonInfo", "人员构成");    //人员构成
-            list = list.Replace("PersonDetail", "人员明细");    //人员明细
-            list = list.Replace("DeviceDetail", "设备明细");    //设备明细
-            list = list.Replace("CurrPrj", "在建工程");     //在建工程
-            list = list.Replace("OldPrj", "业绩工程");      //业绩工程
-            list = list.Replace("CorpAward", "单位获奖");	//单位获奖
-            list = list.Replace("PersonAward", "个人获奖");  //个人获奖
-            list = list.Replace("PersonQua", "人员资质");  //人员资质
+            // Each code is replaced only as a whole quoted JSON value, so a file name that contains
+            // a code keeps it. This runs before deserializing.
+            list = list.Replace("\"BaseInfo\"", "\"企业基本信息\"");         //企业基本
+            list = list.Replace("\"QuaInfo\"", "\"资质资格信息\"");     //资质资格
+            list = list.Replace("\"FinanceInfo\"", "\"财务信息\"");   //财务信息
+            list = list.Replace("\"PersonInfo\"", "\"人员构成\"");    //人员构成
+            list = list.Replace("\"PersonDetail\"", "\"人员明细\"");    //人员明细
+            list = list.Replace("\"DeviceDetail\"", "\"设备明细\"");    //设备明细
+            list = list.Replace("\"CurrPrj\"", "\"在建工程\"");     //在建工程
+            list = list.Replace("\"OldPrj\"", "\"业绩工程\"");      //业绩工程
+            list = list.Replace("\"CorpAward\"", "\"单位获奖\"");	//单位获奖
+            list = list.Replace("\"PersonAward\"", "\"个人获奖\"");  //个人获奖
+            list = list.Replace("\"PersonQua\"", "\"人员资质\"");  //人员资质
             listAll = Common.GetObject<List<SysAttachment>>(list);
         }
 
@@ -159,8 +157,8 @@ namespace TenderApp.ClientForm
         {
             try
             {
-                // Column 5 is the 查看 button column.
-                if (e.ColumnIndex == 5)
+                // Column 5 is the 查看 button column; a header click has no row.
+                if (e.ColumnIndex == 5 && e.RowIndex >= 0)
                 {
                     string path = System.IO.Path.Combine(SysPath, "File/Attachment");
                     if (!System.IO.Directory.Exists(path))
@@ -235,11 +233,13 @@ namespace TenderApp.ClientForm
         {
             frmWaitingBox wi = new frmWaitingBox((obj, args) =>
             {
-                Save();
-                // These run after Save returns by any path, including its early return when
-                // nothing is checked.
-                this.DialogResult = DialogResult.OK;
-                this.Close();
+                // The form closes with OK only after a save that recorded its file. When nothing
+                // is checked or the merge or copy fails, it stays open.
+                if (Save())
+                {
+                    this.DialogResult = DialogResult.OK;
+                    this.Close();
+                }
             }, 0, "正在保存附件信息，请稍后......", false, false);
             // 将窗体显示出来，前面执行的方法也在执行  
             wi.ShowDialog(this);  
@@ -250,7 +250,7 @@ namespace TenderApp.ClientForm
         /// 保存的复印件数据
         /// </summary>
 
-        private void Save()
+        private bool Save()
         {
             BiddingApp.BLL.XmlBLL xmlBLL = new BiddingApp.BLL.XmlBLL();
             string downloadUrl = Common.GetDownloadPath() + "attachment/{0}";
@@ -297,7 +297,7 @@ namespace TenderApp.ClientForm
             if (listFile.Count == 0)
             {
                 AlertForm("请至少选择一条记录。");
-                return;
+                return false;
             }
 
             // The name is 32 hex digits plus .pdf, which gives a fresh name in the attachment
@@ -321,9 +321,9 @@ namespace TenderApp.ClientForm
                 }
                 catch (Exception ex)
                 {
-                    // A failure here is only shown. The method still goes on to record netpdf in
-                    // the XML.
+                    // A failure is shown and nothing is recorded in the XML.
                     AlertForm(ex.ToString());
+                    return false;
                 }
             }
             else
@@ -340,6 +340,7 @@ namespace TenderApp.ClientForm
                 catch (Exception ex)
                 {
                     AlertForm(ex.ToString());
+                    return false;
                 }
 
             }
@@ -355,7 +356,7 @@ namespace TenderApp.ClientForm
                 xmlPath = Application.StartupPath + "\\File\\Xml\\CopyFileZGSC.xml";
             }
             xmlBLL.saveCopyFileData(xmlPath, TypeName, names.TrimEnd(','), netpdf, newPDFNames);
-
+            return true;
         }
     }
 }

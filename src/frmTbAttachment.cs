@@ -103,7 +103,11 @@ namespace TenderApp.ClientForm
         {
             try
             {
-                // Any exception in this handler is caught and dropped without a message.
+                // Any exception in this handler is caught, logged and shown. A header click has no row.
+                if (e.RowIndex < 0)
+                {
+                    return;
+                }
                 DataGridViewCell cell = dvList.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 string id = dvList.Rows[e.RowIndex].Cells[6].Value.ToString();
                 if (cell is DataGridViewButtonCell)
@@ -175,8 +179,10 @@ namespace TenderApp.ClientForm
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                WriteLog(ex);
+                AlertForm(ex.Message);
             }
         }
 
@@ -195,6 +201,10 @@ namespace TenderApp.ClientForm
 
             // With full-row selection, each selected row is deleted on its own and shows its own
             // result message.
+            if (dvList.SelectedRows.Count == 0)
+            {
+                MessageBox.Show("没有选中行");
+            }
             foreach (DataGridViewRow vi in dvList.SelectedRows)
             {
                 if (vi.Index.ToString() != null)

@@ -91,7 +91,11 @@ namespace TenderApp.ClientForm
         {
             try
             {
-
+                // A header click has no row.
+                if (e.RowIndex < 0)
+                {
+                    return;
+                }
 
                 DataGridViewCell cell = this.dvList.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 string value = this.dvList.Rows[e.RowIndex].Cells[4].Value.ToString();
@@ -137,6 +141,7 @@ namespace TenderApp.ClientForm
                     // With no matching file, the user gets an alert and no save dialog opens.
                     if (fi == null)
                     {
+                        sfd.Dispose();
                         AlertForm("文件不存在！");
                         return;
                     }
@@ -154,6 +159,7 @@ namespace TenderApp.ClientForm
 
                         }
                     }
+                    sfd.Dispose();
 
                 }
 

@@ -36,12 +36,12 @@ namespace TenderApp.Tests
         }
 
         /// <summary>
-        /// The grid's handler for a click on the button cell (column, row), with dialogs answered by onForm.
+        /// A click on the button cell (column, row), raised by the grid as a click does, with dialogs answered by onForm.
         /// </summary>
         static List<string> ClickCell(Form form, int column, int row, System.Action<Form> onForm)
         {
             DataGridView grid = TestEnv.Field<DataGridView>(form, "dvList");
-            return TestEnv.Run(() => TestEnv.Call(form, "dvList_CellContentClick", grid, new DataGridViewCellEventArgs(column, row)), DialogResult.OK, onForm);
+            return TestEnv.Run(() => TestEnv.Call(grid, "OnCellContentClick", new DataGridViewCellEventArgs(column, row)), DialogResult.OK, onForm);
         }
 
         static List<string> Names(Form form)
@@ -193,13 +193,19 @@ namespace TenderApp.Tests
             TestEnv.LoggedIn();
             frmMain main = TestEnv.OpenMain();
             List<string> messages = null;
-            TestEnv.Run(() => TestEnv.OpenSection(main, "证件扫描件"), DialogResult.OK, copy => messages = TestEnv.Run(() => TestEnv.Click(copy, "btnSave_Click")));
+            TestEnv.Run(() => TestEnv.OpenSection(main, "证件扫描件"), DialogResult.OK, copy =>
+            {
+                messages = TestEnv.Run(() => TestEnv.Click(copy, "btnSave_Click"));
+                copy.Close();
+            });
             Assert.Equal(new[] { "请至少选择一条记录。" }, messages);
 
             TestEnv.OpenSection(main, "招标文件附件");
             AxActiveX viewer = null;
             TestEnv.Run(() => TestEnv.OpenSection(main, "证件扫描件"), DialogResult.OK, copy =>
             {
+                List<string> types = TestEnv.Field<ComboBox>(copy, "cmbType").Items.Cast<string>().ToList();
+                Assert.Equal(types.Distinct(), types); // combo position n is RecID n+1: each category once
                 DataGridView grid = TestEnv.Field<DataGridView>(copy, "dvList");
                 Assert.Equal(new[] { "1", " ", " ", "2", " " }, grid.Rows.Cast<DataGridViewRow>().Take(5).Select(r => (string)r.Cells["no"].Value));
                 Assert.Equal("营业执照.pdf", grid.Rows[1].Cells["name"].Value);

@@ -202,10 +202,10 @@ namespace TenderApp.Tests
 
             TestEnv.OpenSection(main, "招标文件附件");
             AxActiveX viewer = null;
+            List<string> types = null;
             TestEnv.Run(() => TestEnv.OpenSection(main, "证件扫描件"), DialogResult.OK, copy =>
             {
-                List<string> types = TestEnv.Field<ComboBox>(copy, "cmbType").Items.Cast<string>().ToList();
-                Assert.Equal(types.Distinct(), types); // combo position n is RecID n+1: each category once
+                types = TestEnv.Field<ComboBox>(copy, "cmbType").Items.Cast<string>().ToList();
                 DataGridView grid = TestEnv.Field<DataGridView>(copy, "dvList");
                 Assert.Equal(new[] { "1", " ", " ", "2", " " }, grid.Rows.Cast<DataGridViewRow>().Take(5).Select(r => (string)r.Cells["no"].Value));
                 Assert.Equal("营业执照.pdf", grid.Rows[1].Cells["name"].Value);
@@ -218,6 +218,7 @@ namespace TenderApp.Tests
                 grid.Rows[4].Cells["check"].Value = true;
                 TestEnv.Run(() => TestEnv.Click(copy, "btnSave_Click"));
             });
+            Assert.Equal(types.Distinct(), types); // combo position n is RecID n+1: each category once
             Assert.EndsWith("营业执照.pdf", viewer.OpenedFile);
             Assert.Equal(1, viewer.PageCount);
 

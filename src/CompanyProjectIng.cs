@@ -216,9 +216,12 @@ namespace TenderApp.ClientForm
                             // The whole grid replaces what is under //infos. pdfhtml reads this
                             // file back, so it must run after the write.
                             xmlBLL.CreateXmlNodeOfProjectIng(path, "//infos", list);
-                            // pdfhtml catches and reports its own errors, so the success message
-                            // still follows if the HTML rebuild fails.
-                            pdfhtml();
+                            // pdfhtml catches and reports its own errors; no success message
+                            // follows if the HTML rebuild fails.
+                            if (!pdfhtml())
+                            {
+                                return;
+                            }
                         }
 
                         SuccessForm("保存成功！");
@@ -240,7 +243,7 @@ namespace TenderApp.ClientForm
         /// project takes their place. Reading stops after the line holding the closing html tag,
         /// and blank lines are dropped everywhere.
         /// </summary>
-        public void pdfhtml()
+        public bool pdfhtml()
         {
             try
             {
@@ -331,11 +334,13 @@ namespace TenderApp.ClientForm
                     sw.Flush();
                     sw.Close();
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 WriteLog(ex);
                 AlertForm("程序出错，请稍后再试！");
+                return false;
             }
         }
 

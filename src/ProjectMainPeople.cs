@@ -663,9 +663,8 @@ namespace TenderApp.ClientForm
 
                 // Overwrites the XML with exactly the rows now in the grid, checked or not.
                 xmlBLL.CreateAppoint(path, lstP, true);
-                // pdfhtml logs and alerts on its own errors, so they never make save return false.
-                pdfhtml();
-                return true;
+                // pdfhtml logs and alerts on its own errors; save fails with it.
+                return pdfhtml();
             }
             catch (System.Exception)
             {
@@ -692,7 +691,7 @@ namespace TenderApp.ClientForm
         /// rather than repeated. "&lt;tbody&gt;" and "&lt;/tbody&gt;" must therefore stand on their
         /// own lines, and header rows must come before "&lt;tbody&gt;".
         /// </summary>
-        public void pdfhtml()
+        public bool pdfhtml()
         {
             try
             {
@@ -770,11 +769,13 @@ namespace TenderApp.ClientForm
                     fileWriter.Flush();
                     fileWriter.Close();
                 }
+                return true;
             }
             catch (System.Exception ex)
             {
                 WriteLog(ex);
                 AlertForm("程序出错，请稍后再试！");
+                return false;
             }
         }
 

@@ -56,8 +56,8 @@ namespace TenderApp.ClientForm
             catch (Exception e)
             {
                 WriteLog(e);
+                return false;
             }
-            // true is returned even when conversion failed. Failures only reach the log.
             return true;
         }
 

@@ -57,7 +57,7 @@ namespace TenderApp.ClientForm
                     list.Add(info);
                 }
             }
-            ((CompanyProjectIng)this.Owner).badin(list);
+            ((CompanyProjectIng)this.Owner).rebind(list);
             this.Close();
         }
 

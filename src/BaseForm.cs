@@ -127,7 +127,7 @@ namespace TenderApp.ClientForm
         /// <param name="savefilename"></param>
         protected void ConvertHtml2PDF(object filename, object savefilename)
         {
-            string html = getHTml(filename);
+            string html = getHtml(filename);
             string hp = Application.StartupPath + "\\File\\temp.html";
             FileStream fs1 = new FileStream(hp, FileMode.Create);
             byte[] data = Encoding.UTF8.GetBytes(html.ToCharArray());
@@ -177,7 +177,7 @@ namespace TenderApp.ClientForm
         /// </summary> 
         /// <param name="filename"></param> 
         /// <returns></returns> 
-        private string getHTml(object filename)
+        private string getHtml(object filename)
         {
             StreamReader sr = File.OpenText(filename.ToString());
             string html = sr.ReadToEnd();
@@ -732,35 +732,35 @@ namespace TenderApp.ClientForm
                             #region "更改投标信息"
                             //投标报价
                             if (inname == "投标报价")
-                                xb.upadateTenderInfoData(xmlPath, "tenderPrice", instr, "True");
+                                xb.updateTenderInfoData(xmlPath, "tenderPrice", instr, "True");
                             //投标报价（大写）
                             if (inname == "投标报价（大写）")
-                                xb.upadateTenderInfoData(xmlPath, "tenderPriceBig", instr, "True");
+                                xb.updateTenderInfoData(xmlPath, "tenderPriceBig", instr, "True");
                             //投标保证金
                             if (inname == "投标保证金")
                             {
                                 if (!string.IsNullOrEmpty(instr))
                                 {
-                                    xb.upadateTenderInfoData(xmlPath, "margin", instr, "True");
+                                    xb.updateTenderInfoData(xmlPath, "margin", instr, "True");
                                 }
                                 else
                                 {
-                                    xb.upadateTenderInfoData(xmlPath, "margin", instr, "False");
+                                    xb.updateTenderInfoData(xmlPath, "margin", instr, "False");
                                 }
                             }
                             //投标保证金（大写）
                             if (inname == "投标保证金（大写）")
-                                xb.upadateTenderInfoData(xmlPath, "marginBig", instr, "True");
+                                xb.updateTenderInfoData(xmlPath, "marginBig", instr, "True");
                             //工期
                             if (inname == "工期")
                             {
                                 if (!string.IsNullOrEmpty(instr))
                                 {
-                                    xb.upadateTenderInfoData(xmlPath, "date", instr, "True");
+                                    xb.updateTenderInfoData(xmlPath, "date", instr, "True");
                                 }
                                 else
                                 {
-                                    xb.upadateTenderInfoData(xmlPath, "date", instr, "False");
+                                    xb.updateTenderInfoData(xmlPath, "date", instr, "False");
                                 }
                             }
 
@@ -769,11 +769,11 @@ namespace TenderApp.ClientForm
                             {
                                 if (!string.IsNullOrEmpty(instr))
                                 {
-                                    xb.upadateTenderInfoData(xmlPath, "quality", instr, "True");
+                                    xb.updateTenderInfoData(xmlPath, "quality", instr, "True");
                                 }
                                 else
                                 {
-                                    xb.upadateTenderInfoData(xmlPath, "quality", instr, "False");
+                                    xb.updateTenderInfoData(xmlPath, "quality", instr, "False");
                                 }
                             }
                             #endregion

@@ -34,7 +34,7 @@ namespace TenderApp.ClientForm
                 }
                 rows.Add(info);
             }
-            badin(rows);
+            rebind(rows);
         }
 
         private void btnSelect_Click(object sender, EventArgs e)
@@ -45,7 +45,7 @@ namespace TenderApp.ClientForm
         /// <summary>
         /// 重新绑定
         /// </summary>
-        public void badin(List<ProjectInfo> list)
+        public void rebind(List<ProjectInfo> list)
         {
             rows = list;
             dgvProject.DataSource = null;

@@ -121,7 +121,7 @@ namespace TenderApp.ClientForm
                 // row ID. It stays hidden but must remain first in the field list.
                 dgvSelectPact.Columns[1].Visible = false;
                 dgvSelectPact.ColumnHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False; //不自动换行
-                Databaind();
+                DataBind();
 
             }
             catch (Exception ex)
@@ -133,13 +133,13 @@ namespace TenderApp.ClientForm
         /// <summary>
         /// 绑定数据
         /// </summary>
-        public void Databaind()
+        public void DataBind()
         {
 
             // The local file wins. The server is asked for five years of projects only when the
             // file yields no rows, so a file emptied by Delete is refilled from the server on the
             // next bind.
-            List<TenderProjectInfo> list = xmlBLL.getPeojectNodesOfProjectIng(path, "//data");
+            List<TenderProjectInfo> list = xmlBLL.getProjectNodesOfProjectIng(path, "//data");
             if (list.Count > 0)
             {
                 // Only the columns built in Load appear, matched to properties by
@@ -247,7 +247,7 @@ namespace TenderApp.ClientForm
         {
             try
             {
-                IList<TenderProjectInfo> lstinfo = xmlBLL.getPeojectNodesOfProjectIng(getFilePath("\\File\\Xml\\SelectLastFiveYearProjInfo.xml"), "//data");
+                IList<TenderProjectInfo> lstinfo = xmlBLL.getProjectNodesOfProjectIng(getFilePath("\\File\\Xml\\SelectLastFiveYearProjInfo.xml"), "//data");
                 StreamReader sr = new StreamReader(getFilePath("\\File\\Html\\SelectedLastFiveYearProjInfo.htm"), Encoding.UTF8);
                 isFind IF = isFind.Normal;
                 IList<string> fileContent = new List<string>();
@@ -363,7 +363,7 @@ namespace TenderApp.ClientForm
         /// Setting DataSource to null first forces a rebind even when the same list instance is
         /// passed again.
         /// </summary>
-        public void badin(List<TenderProjectInfo> list)
+        public void rebind(List<TenderProjectInfo> list)
         {
             dgvSelectPact.DataSource = null;
             dgvSelectPact.AutoGenerateColumns = false;
@@ -412,7 +412,7 @@ namespace TenderApp.ClientForm
                 AlertForm("请选择要删除的数据");
                 return;
             }
-            Databaind();
+            DataBind();
         }
 
         #region Windows 窗体设计器生成的代码

@@ -30,7 +30,7 @@ namespace TenderApp.ClientForm
             try
             {
                 string xmlPath = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
-                List<People> lstHtmlPath = xmlBLL.GetPele(xmlPath);
+                List<People> lstHtmlPath = xmlBLL.GetPeople(xmlPath);
 
                 string upPath = string.Empty;
                 List<string> lst = new List<string>();

@@ -95,7 +95,7 @@ namespace TenderApp.ClientForm
         private void DataBind()
         {
             string importPath = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
-            List<People> lstP = xmlBLL.GetPele(importPath);
+            List<People> lstP = xmlBLL.GetPeople(importPath);
             dataGridView1.DataSource = lstP;
             if (lstP.Count > 0)
             {
@@ -697,7 +697,7 @@ namespace TenderApp.ClientForm
             {
                 string path = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
                 List<People> lstP = null;
-                lstP = xmlBLL.GetPele(path);
+                lstP = xmlBLL.GetPeople(path);
                 string _fileName = Application.StartupPath + "\\File\\Html\\Appoint.htm";
                 StreamReader sr = new StreamReader(_fileName, Encoding.UTF8);
                 isFind isfind = isFind.Normal;

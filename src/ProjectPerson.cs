@@ -34,7 +34,7 @@ namespace TenderApp.ClientForm
         /// </summary>
         private void bindData() {
             path = Application.StartupPath + "\\File\\Xml\\ProjectManagerOrgTable.xml";
-            Databaind();
+            DataBind();
             dgvManager.Columns[0].Width = 60;
             dgvManager.Columns[1].Visible = false;
             dgvManager.ColumnHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False;
@@ -72,7 +72,7 @@ namespace TenderApp.ClientForm
         /// AutoGenerateColumns is off, so only the designer columns show, matched through their
         /// DataPropertyName.
         /// </summary>
-        public void Databaind()
+        public void DataBind()
         {
             IList<BiddingApp.Entity.ProjectPerson> list = null;
             list = xmlBLL.GetProjectPerson(path);
@@ -90,7 +90,7 @@ namespace TenderApp.ClientForm
             try
             {
                 lstExist = list;
-                badin(list);
+                rebind(list);
             }
             catch (Exception ex)
             {
@@ -103,7 +103,7 @@ namespace TenderApp.ClientForm
         /// DataSource is cleared first because assigning the same list instance again does not make
         /// the grid refresh.
         /// </summary>
-        public void badin(List<BiddingApp.Entity.ProjectPerson> list)
+        public void rebind(List<BiddingApp.Entity.ProjectPerson> list)
         {
             dgvManager.DataSource = null;
             dgvManager.AutoGenerateColumns = false;
@@ -161,7 +161,7 @@ namespace TenderApp.ClientForm
                         }
                     }
                 }
-                Databaind();
+                DataBind();
             }
             catch (Exception ex)
             {

@@ -177,7 +177,7 @@ namespace TenderApp.ClientForm
             // saved if it fails.
             CompanyProject cmp = (CompanyProject)this.Owner;
             save.AddRange(lstExist);
-            cmp.badin(save);
+            cmp.rebind(save);
             xmlBLL.CreateXmlNode(path, "//infos", save);
             this.Close();
 

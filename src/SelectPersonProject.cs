@@ -33,13 +33,13 @@ namespace TenderApp.ClientForm
         }
         private void SelectPersonProject_Load(object sender, EventArgs e)
         {
-            Databaind();
+            DataBind();
         }
 
         /// <summary>
         /// 绑定业绩
         /// </summary>
-        public void Databaind()
+        public void DataBind()
         {
             dgvpro.AutoGenerateColumns = false;
 

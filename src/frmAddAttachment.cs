@@ -121,7 +121,7 @@ namespace TenderApp.ClientForm
                                         dataInfo.ID = obj.ID;
                                         dataInfo.Name = Type;
                                         dataInfo.message = "非必需";
-                                        dataInfo.flie = Type + FileType;
+                                        dataInfo.file = Type + FileType;
                                         xmlBLL.updateZtbAttachment(dataInfo);
                                     }
                                 }
@@ -164,7 +164,7 @@ namespace TenderApp.ClientForm
                         dataInfo.Value = Guid.NewGuid().ToString();
                         dataInfo.Name = Type;
                         dataInfo.message = "非必需";
-                        dataInfo.flie = Type + FileType;
+                        dataInfo.file = Type + FileType;
                         xmlBLL.SaveZtbAttachment(path, dataInfo);
                         SuccessForm("文件上传成功");
                         this.Close();

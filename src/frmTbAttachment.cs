@@ -69,7 +69,7 @@ namespace TenderApp.ClientForm
                         dr.Cells.Add(dcell);
                         dcell = new DataGridViewButtonCell() { Value = "查看" };
                         dr.Cells.Add(dcell);
-                        dcell = new DataGridViewTextBoxCell() { Value = tr.flie };
+                        dcell = new DataGridViewTextBoxCell() { Value = tr.file };
                         dr.Cells.Add(dcell);
                         dcell = new DataGridViewTextBoxCell() { Value = tr.tbrFile };
                         dr.Cells.Add(dcell);
@@ -155,7 +155,7 @@ namespace TenderApp.ClientForm
                                 data.ID = dvList.Rows[e.RowIndex].Cells[7].Value.ToString();
                                 data.Name = dvList.Rows[e.RowIndex].Cells[1].Value.ToString();
                                 data.message = dvList.Rows[e.RowIndex].Cells[2].Value.ToString();
-                                data.flie = dvList.Rows[e.RowIndex].Cells[5].Value.ToString();
+                                data.file = dvList.Rows[e.RowIndex].Cells[5].Value.ToString();
                                 data.tbrFile = tbfilename;
                                 //在投标方的xml中插入选中的数据
                                 xmlBLL.updateZtbAttachment(data);
@@ -212,7 +212,7 @@ namespace TenderApp.ClientForm
                     try
                     {
                         string name = vi.Cells[1].Value.ToString();
-                        String flie = vi.Cells[5].Value.ToString();
+                        String file = vi.Cells[5].Value.ToString();
                         // The XML entry and the grid row go first. If the file cleanup below
                         // throws, they stay removed and the exception text is shown.
                         xmlBLL.delData(path, name);

@@ -65,7 +65,7 @@ namespace TenderApp.ClientForm
                     row.Cells.Add(cell);
 
                     cell = new DataGridViewTextBoxCell();
-                    cell.Value = t.flie;
+                    cell.Value = t.file;
                     row.Cells.Add(cell);
 
                     this.dvList.Rows.Add(row);

@@ -252,9 +252,9 @@ namespace TenderApp.Tests
             TestEnv.ResetData();
             XmlBLL bll = new XmlBLL();
             string path = Files("Xml/ZtbAttachment.xml");
-            bll.SaveZtbAttachment(path, new Data { Value = "g1", Name = "图纸—TB", message = "非必需", flie = "图纸—TB.dwg" });
+            bll.SaveZtbAttachment(path, new Data { Value = "g1", Name = "图纸—TB", message = "非必需", file = "图纸—TB.dwg" });
             Data added = bll.GetZtbAttachment(path, "field").Last();
-            Assert.Equal(new[] { "g1", "图纸—TB", "非必需", "图纸—TB.dwg" }, new[] { added.ID, added.Name, added.message, added.flie });
+            Assert.Equal(new[] { "g1", "图纸—TB", "非必需", "图纸—TB.dwg" }, new[] { added.ID, added.Name, added.message, added.file });
 
             bll.updateZtbAttachment(new Data { ID = "2", tbrFile = "图纸.doc" });
             Assert.Equal(new[] { "", "图纸.doc", "", "" }, bll.GetZtbAttachment(path, "field").Select(d => d.tbrFile));

@@ -135,7 +135,7 @@ namespace TenderApp.Tests
 
             foreach (string key in new[] { "tenderPrice", "margin", "date", "quality", "manager" })
             {
-                new XmlBLL().upadateTenderInfoData(TenderXml, key, "1", "True");
+                new XmlBLL().updateTenderInfoData(TenderXml, key, "1", "True");
             }
             File.WriteAllText(page, shipped);
             shown = TestEnv.Run(() => TestEnv.Click(main, "btnGenerate_Click")).Single();
@@ -195,7 +195,7 @@ namespace TenderApp.Tests
             string copy = Path.Combine(TestEnv.BaseDir, "File/Xml/Copy.xml");
             fields.Single(d => d.key == "tenderPrice").Value = "1200.50";
             xml.saveTenderInfoData(copy, fields);
-            xml.upadateTenderInfoData(copy, "date", "365", "True");
+            xml.updateTenderInfoData(copy, "date", "365", "True");
             IList<Data> back = xml.getTenderInfoNodes(copy, "field");
             Assert.Equal(fields.Select(d => d.key + d.Name + d.ReadOnly + d.Custom + (d.key == "date" ? "365" : d.Value)), back.Select(d => d.key + d.Name + d.ReadOnly + d.Custom + d.Value));
             Assert.Equal(new[] { "True", "True", "False" }, new[] { "tenderPrice", "date", "margin" }.Select(k => XDocument.Load(copy).Root.Elements().Single(e => (string)e.Attribute("key") == k).Attribute("isvalid").Value));

@@ -59,7 +59,7 @@ namespace TenderApp.Tests
             grid.Rows[0].Cells[0].Value = true;
             Assert.Equal(new[] { "是否删除?" }, TestEnv.Run(() => TestEnv.Click(ing, "btnDelete_Click")));
             Assert.Equal(current.Skip(1), Ids(grid, 1));
-            Assert.Equal(current.Skip(1), new XmlBLL().getPeojectNodesOfProjectIng(IngXml, "//data").Select(r => r.ID));
+            Assert.Equal(current.Skip(1), new XmlBLL().getProjectNodesOfProjectIng(IngXml, "//data").Select(r => r.ID));
             main.Close();
         }
 
@@ -166,11 +166,11 @@ namespace TenderApp.Tests
             };
             xmlBLL.CreateXmlNodeOfProjectIng(IngXml, "//infos", rows);
             xmlBLL.CreateXmlNodeOfProjectIng(IngXml, "//infos", rows);
-            List<TenderProjectInfo> read = xmlBLL.getPeojectNodesOfProjectIng(IngXml, "//data");
+            List<TenderProjectInfo> read = xmlBLL.getProjectNodesOfProjectIng(IngXml, "//data");
             Assert.Equal(new[] { "A", "B" }, read.Select(r => r.contractno));
             Assert.Equal(new decimal?[] { 12.5m, null }, read.Select(r => r.contractprice));
             xmlBLL.DeleteXmlNode(IngXml, "1");
-            Assert.Equal("2", xmlBLL.getPeojectNodesOfProjectIng(IngXml, "//data").Single().ID);
+            Assert.Equal("2", xmlBLL.getProjectNodesOfProjectIng(IngXml, "//data").Single().ID);
             Assert.Equal(15, xmlBLL.getTitle(IngXml, "field").Count);
         }
 

@@ -85,7 +85,7 @@ namespace TenderApp.Tests
                 TestEnv.Click(picker, "btnAdd_Click");
             });
             Assert.Equal(new[] { 7, 1 }, new[] { listed, found });
-            Assert.Equal(new[] { "王建华", "李明" }, new XmlBLL().GetPele(Xml("Appoint.xml")).Select(p => p.name));
+            Assert.Equal(new[] { "王建华", "李明" }, new XmlBLL().GetPeople(Xml("Appoint.xml")).Select(p => p.name));
             Assert.Equal(2, grid.Rows.Count);
 
             grid.CurrentCell = grid.Rows[1].Cells["career"];
@@ -94,13 +94,13 @@ namespace TenderApp.Tests
             roles.SelectedItem = "项目总工";
             grid.Rows[1].Cells["sex"].Value = "男";
             Assert.Equal(new[] { "保存成功！" }, TestEnv.Run(() => TestEnv.Click(form, "btnSave_Click")));
-            People saved = new XmlBLL().GetPele(Xml("Appoint.xml"))[1];
+            People saved = new XmlBLL().GetPeople(Xml("Appoint.xml"))[1];
             Assert.Equal(new[] { "项目总工", "男" }, new[] { saved.career, saved.sex });
             Assert.Contains("<tr><td>李明</td><td>38</td><td>项目总工</td><td>工程师</td><td>14年</td></tr>", Html("Appoint.htm"));
 
             Check(grid, 0);
             Assert.Equal(new[] { "是否删除?" }, TestEnv.Run(() => TestEnv.Click(form, "btnDelete_Click")));
-            Assert.Equal(new[] { "李明" }, new XmlBLL().GetPele(Xml("Appoint.xml")).Select(p => p.name));
+            Assert.Equal(new[] { "李明" }, new XmlBLL().GetPeople(Xml("Appoint.xml")).Select(p => p.name));
             Assert.Equal(1, grid.Rows.Count);
             main.Close();
         }
@@ -204,10 +204,10 @@ namespace TenderApp.Tests
             Assert.Equal(new[] { "1 甲", "4 丁" }, bll.getFileByXml(path, "项目经理").Select(i => i.id + " " + i.name));
 
             bll.DeleteAppoint(path, "id", "3");
-            Assert.Equal(new[] { "1", "2", "4", "" }, bll.GetPele(path).Select(p => p.id));
+            Assert.Equal(new[] { "1", "2", "4", "" }, bll.GetPeople(path).Select(p => p.id));
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
             doc.Load(path);
-            Assert.Equal("1.htm 2027-01-05", doc.SelectSingleNode("//data[@id='1']/@filepath").Value + " " + bll.GetPele(path)[0].jinchangdata);
+            Assert.Equal("1.htm 2027-01-05", doc.SelectSingleNode("//data[@id='1']/@filepath").Value + " " + bll.GetPeople(path)[0].jinchangdata);
         }
 
         [Fact]

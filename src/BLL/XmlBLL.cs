@@ -62,7 +62,7 @@ namespace BiddingApp.BLL
         /// <summary>
         /// 修改投标信息中指定key的值，flag（"True"/"False"）写入isvalid
         /// </summary>
-        public void upadateTenderInfoData(string path, string key, string value, string flag)
+        public void updateTenderInfoData(string path, string key, string value, string flag)
         {
             XmlDocument doc = Load(path, "fields");
             foreach (XmlElement field in doc.SelectNodes("//field"))
@@ -118,7 +118,7 @@ namespace BiddingApp.BLL
         /// <summary>
         /// 读取近年在建项目
         /// </summary>
-        public List<TenderProjectInfo> getPeojectNodesOfProjectIng(string path, string xpath)
+        public List<TenderProjectInfo> getProjectNodesOfProjectIng(string path, string xpath)
         {
             return ReadRows<TenderProjectInfo>(path, "project", xpath);
         }
@@ -154,7 +154,7 @@ namespace BiddingApp.BLL
         /// <summary>
         /// 读取主要人员
         /// </summary>
-        public List<People> GetPele(string path)
+        public List<People> GetPeople(string path)
         {
             return ReadRows<People>(path, "datas", "//data");
         }
@@ -164,7 +164,7 @@ namespace BiddingApp.BLL
         /// </summary>
         public string getAppoint_datas(string path)
         {
-            return GetPele(path).Count > 0 ? "True" : "False";
+            return GetPeople(path).Count > 0 ? "True" : "False";
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace BiddingApp.BLL
             List<information> persons = new List<information>();
             List<information> groups = new List<information>();
             career = career ?? "";
-            foreach (People people in GetPele(path))
+            foreach (People people in GetPeople(path))
             {
                 // 无id的人员不返回：调用方把id为空的项当作分组递归加载
                 if (people.id.Trim() == "")
@@ -275,9 +275,9 @@ namespace BiddingApp.BLL
                     {
                         field.SetAttribute("message", data.message);
                     }
-                    if (data.flie != null)
+                    if (data.file != null)
                     {
-                        field.SetAttribute("file", data.flie);
+                        field.SetAttribute("file", data.file);
                     }
                     if (data.tbrFile != null)
                     {
@@ -298,7 +298,7 @@ namespace BiddingApp.BLL
                 "id", string.IsNullOrEmpty(data.ID) ? data.Value : data.ID,
                 "name", data.Name,
                 "message", data.message,
-                "file", data.flie,
+                "file", data.file,
                 "tbrFile", data.tbrFile));
             Save(doc, path);
         }
@@ -411,7 +411,7 @@ namespace BiddingApp.BLL
                     ReadOnly = readOnly,
                     Custom = custom,
                     message = Attr(node, "message"),
-                    flie = Attr(node, "file"),
+                    file = Attr(node, "file"),
                     tbrFile = Attr(node, "tbrFile")
                 });
             }

@@ -43,7 +43,7 @@ namespace BiddingApp.Entity
         /// <summary>
         /// 招标文件
         /// </summary>
-        public string flie { get; set; }
+        public string file { get; set; }
 
         /// <summary>
         /// 投标人文件

@@ -15,7 +15,7 @@ namespace TenderApp.ClientForm
 {
     public partial class frmTest : BaseForm
     {
-        int a = 0;
+        int progress = 0;
         private string tbwjPath;
 
         public frmTest()
@@ -56,7 +56,7 @@ namespace TenderApp.ClientForm
         /// </summary>
         private void button6_Click(object sender, EventArgs e)
         {
-            Thread thread = new Thread(new ThreadStart(NewMethod));
+            Thread thread = new Thread(new ThreadStart(CheckTenderFile));
 
             //解决线程报错无法打开Aspose转换文件，原因是线程为MTA，要转换成STA才可以
             thread.SetApartmentState(ApartmentState.STA);
@@ -119,15 +119,15 @@ namespace TenderApp.ClientForm
 
         }
         #region [读取气泡值]
-        private void NewMethod()
+        private void CheckTenderFile()
         {
             try
             {
-                a = 0;
+                progress = 0;
                 Invoke(new Action(() => progressBar2.Maximum = 1000));
                 Invoke(new Action(() => progressBar2.Minimum = 0));
-                a += 100;
-                Invoke(new Action(() => progressBar2.Value = a));
+                progress += 100;
+                Invoke(new Action(() => progressBar2.Value = progress));
                 #region [判断文件类型]
 
 
@@ -189,12 +189,12 @@ namespace TenderApp.ClientForm
                         Directory.Delete(newPath, true);
                     }
                     string pdfEncptPath = @"c:\wpf\AllPdf\";
-                    bool isSuccess = unZipFile(@"c:\jiemi\CA.zip", newPath) == "";
+                    bool unzipFailed = unZipFile(@"c:\jiemi\CA.zip", newPath) == "";
 
 
-                    a += 300;
-                    Invoke(new Action(() => progressBar2.Value = a));
-                    if (!isSuccess)
+                    progress += 300;
+                    Invoke(new Action(() => progressBar2.Value = progress));
+                    if (!unzipFailed)
                     {
                         AddLine("解压成功");
                         #region [读取开标所需文档]
@@ -269,11 +269,11 @@ namespace TenderApp.ClientForm
                         Directory.Delete(newPath, true);
                     }
                     string pdfEncptPath = @"c:\wpf\";
-                    bool isSucces = unZipFile(@"c:\jiemi\CA.zip", newPath) == "";
+                    bool unzipFailed = unZipFile(@"c:\jiemi\CA.zip", newPath) == "";
 
-                    a += 300;
-                    Invoke(new Action(() => progressBar2.Value = a));
-                    if (!isSucces)
+                    progress += 300;
+                    Invoke(new Action(() => progressBar2.Value = progress));
+                    if (!unzipFailed)
                     {
                         AddLine("解压成功");
 
@@ -529,8 +529,8 @@ namespace TenderApp.ClientForm
                 success = false;
             }
 
-            a += 300;
-            Invoke(new Action(() => progressBar2.Value = a));
+            progress += 300;
+            Invoke(new Action(() => progressBar2.Value = progress));
 
             return success;
 
@@ -713,8 +713,8 @@ namespace TenderApp.ClientForm
                 success = false;
             }
 
-            a += 300;
-            Invoke(new Action(() => progressBar2.Value = a));
+            progress += 300;
+            Invoke(new Action(() => progressBar2.Value = progress));
 
             return success;
         }
@@ -818,8 +818,8 @@ namespace TenderApp.ClientForm
                 success = false;
             }
 
-            a += 300;
-            Invoke(new Action(() => progressBar2.Value = a));
+            progress += 300;
+            Invoke(new Action(() => progressBar2.Value = progress));
 
             return success;
         }
@@ -914,8 +914,8 @@ namespace TenderApp.ClientForm
                 success = false;
             }
 
-            a += 300;
-            Invoke(new Action(() => progressBar2.Value = a));
+            progress += 300;
+            Invoke(new Action(() => progressBar2.Value = progress));
 
             return success;
 

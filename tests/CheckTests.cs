@@ -30,7 +30,7 @@ namespace TenderApp.Tests
             TestEnv.Field<TextBox>(form, "textBox2").Text = package;
             ListBox list = TestEnv.Field<ListBox>(form, "lbShuchu");
             List<Form> opened = new List<Form>();
-            // 检测 (button6) runs NewMethod on a thread of its own, here with the framework's cross-thread check on.
+            // 检测 (button6) runs CheckTenderFile on a thread of its own, here with the framework's cross-thread check on.
             bool check = Control.CheckForIllegalCrossThreadCalls;
             Control.CheckForIllegalCrossThreadCalls = true;
             List<string> messages;

@@ -39,7 +39,7 @@ namespace TenderApp.ClientForm
         /// <summary>
         /// 当前CA的公司名称
         /// </summary>
-        public static string CompanyName1 { get; set; }
+        public static string CurrentCompanyName { get; set; }
 
         /// <summary>
         /// 标书及招标文件路径
@@ -204,10 +204,10 @@ namespace TenderApp.ClientForm
                 {
                     return html;
                 }
-                int tabelLen = html.IndexOf("</table") - beginTable;
-                if (tabelLen > 0)
+                int tableLen = html.IndexOf("</table") - beginTable;
+                if (tableLen > 0)
                 {
-                    table = html.Substring(beginTable, tabelLen);
+                    table = html.Substring(beginTable, tableLen);
                     if (!table.EndsWith("</table>"))
                     {
                         table += "</table>";
@@ -959,10 +959,10 @@ namespace TenderApp.ClientForm
             //弹出对话框选择CA
             certificateX = certificates.SelectCertificateDialog();
             //获取选择的证书
-            string certSN = certificateX.Subject;
-            e = new Exception("序列号：" + certSN);
+            string certSubject = certificateX.Subject;
+            e = new Exception("序列号：" + certSubject);
             WriteLog(e);
-            var stArray = certSN.Split(',');
+            var stArray = certSubject.Split(',');
             if (stArray[1].IndexOf("CFCA") > 0)
             {
                 //贵州CA
@@ -1005,14 +1005,14 @@ namespace TenderApp.ClientForm
             }
             else
             {
-                string companyName = Common.GetResponseByGet(Common.GetUrlPath() + "TenderCompany/GetCompanyInfoByID?cid=" + CAidNew());
-                if (companyName.Length == 0)
+                string res = Common.GetResponseByGet(Common.GetUrlPath() + "TenderCompany/GetCompanyInfoByID?cid=" + CAidNew());
+                if (res.Length == 0)
                 {
                     MessageBox.Show("获取公司数据失败，请确保网络正常后，重新打开。");
                     return string.Empty;
                 }
 
-                var loginInfo = Common.GetObject<List<LoginUser>>(companyName);
+                var loginInfo = Common.GetObject<List<LoginUser>>(res);
 
                 if (loginInfo.Count > 0)
                 {
@@ -1020,7 +1020,7 @@ namespace TenderApp.ClientForm
                     {
                         _roleName = "行政监督";
                     }
-                    CompanyName1 = loginInfo[0].CompanyName;
+                    CurrentCompanyName = loginInfo[0].CompanyName;
                     CompanyID = loginInfo[0].CompanyID;
                     return CompanyID;
                 }
@@ -1039,14 +1039,14 @@ namespace TenderApp.ClientForm
         public string GetCompanyName()
         {
 
-            string companyName = Common.GetResponseByGet(Common.GetUrlPath() + "TenderCompany/GetCompanyInfoByID?cid=" + CAidNew());
-            if (companyName.Length == 0)
+            string res = Common.GetResponseByGet(Common.GetUrlPath() + "TenderCompany/GetCompanyInfoByID?cid=" + CAidNew());
+            if (res.Length == 0)
             {
                 MessageBox.Show("当前未获取到公司的相关信息，请确保网络正常后，重新操作。");
                 return string.Empty;
             }
 
-            var loginInfo = Common.GetObject<List<LoginUser>>(companyName);
+            var loginInfo = Common.GetObject<List<LoginUser>>(res);
 
             if (loginInfo.Count > 0)
             {
@@ -1054,12 +1054,12 @@ namespace TenderApp.ClientForm
                 {
                     _roleName = "行政监督";
                 }
-                CompanyName1 = loginInfo[0].CompanyName;
+                CurrentCompanyName = loginInfo[0].CompanyName;
                 CompanyID = loginInfo[0].CompanyID;
-                return CompanyName1;
+                return CurrentCompanyName;
             }
             else
-                return CompanyName1;
+                return CurrentCompanyName;
         }
 
         /// <summary>

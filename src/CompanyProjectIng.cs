@@ -249,7 +249,7 @@ namespace TenderApp.ClientForm
             {
                 IList<TenderProjectInfo> lstinfo = xmlBLL.getProjectNodesOfProjectIng(getFilePath("\\File\\Xml\\SelectLastFiveYearProjInfo.xml"), "//data");
                 StreamReader sr = new StreamReader(getFilePath("\\File\\Html\\SelectedLastFiveYearProjInfo.htm"), Encoding.UTF8);
-                isFind IF = isFind.Normal;
+                isFind isfind = isFind.Normal;
                 IList<string> fileContent = new List<string>();
                 String strLine = "";
                 while ((strLine = sr.ReadLine()) != null)
@@ -261,12 +261,12 @@ namespace TenderApp.ClientForm
                         fileContent.Add(strLine);
                         break;
                     }
-                    if (IF == isFind.Start || string.IsNullOrEmpty(strLine))
+                    if (isfind == isFind.Start || string.IsNullOrEmpty(strLine))
                     {
                         if (!string.IsNullOrEmpty(strLine) && strLine.IndexOf("</tbody>") != -1)
                         {
                             fileContent.Add(strLine);
-                            IF = isFind.End;
+                            isfind = isFind.End;
                         }
 
                     }
@@ -285,7 +285,7 @@ namespace TenderApp.ClientForm
                         if (!string.IsNullOrEmpty(strLine) && strLine.IndexOf("<tbody>") != -1)
                         {
                             fileContent.Add(strLine);
-                            IF = isFind.Start;
+                            isfind = isFind.Start;
 
                             StringBuilder str = null; ;
                             foreach (TenderProjectInfo obj in lstinfo)

@@ -16,7 +16,7 @@ namespace TenderApp.ClientForm
     public partial class Infomations : TenderApp.ClientForm.BaseForm
     {
         XmlBLL xmlBLL = new XmlBLL();
-        public string bustr = "";
+        public string personId = "";
 
         public List<Experience> lstExist = new List<Experience>();
 
@@ -30,7 +30,7 @@ namespace TenderApp.ClientForm
             try
             {
                 string xmlPath = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
-                List<People> lstHtmlPath = xmlBLL.GetPeople(xmlPath);
+                List<People> lstPeople = xmlBLL.GetPeople(xmlPath);
 
                 string upPath = string.Empty;
                 List<string> lst = new List<string>();
@@ -39,7 +39,7 @@ namespace TenderApp.ClientForm
                 {
                     Directory.CreateDirectory("File/AllPdf");
                 }
-                foreach (People l in lstHtmlPath)
+                foreach (People l in lstPeople)
                 {
                     upPath = Application.StartupPath + "\\File\\Html\\" + l.filepath;
                     if (File.Exists(upPath))
@@ -166,8 +166,8 @@ namespace TenderApp.ClientForm
         /// <param name="e"></param>
         private void tvview_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            bustr = "";
-            // An empty id (group node) or "-1" (root) shows the blank template, and bustr stays
+            personId = "";
+            // An empty id (group node) or "-1" (root) shows the blank template, and personId stays
             // empty.
             if (e.Node.Tag.ToString().Trim().Split(',')[0] == "" || e.Node.Tag.ToString().Trim().Split(',')[0] == "-1")
             {
@@ -176,7 +176,7 @@ namespace TenderApp.ClientForm
                 pathText = Application.StartupPath + "\\File\\Html\\Information.htm";
                 webBrowser1.Url = new Uri(pathText);
                 DocumentReady(webBrowser1);
-                bustr = "";
+                personId = "";
             }
             else
             {
@@ -190,12 +190,12 @@ namespace TenderApp.ClientForm
                 // null and the next line throws.
                 XmlNode node = doc.SelectSingleNode("//data[@id='" + e.Node.Tag.ToString().Trim().Split(',')[0] + "']");
                 htmlpdf = Application.StartupPath + "\\File\\Html\\" + node.Attributes["filepath"].Value.ToString();
-                bustr = e.Node.Tag.ToString().Trim().Split(',')[0];
+                personId = e.Node.Tag.ToString().Trim().Split(',')[0];
                 // The sheet is built from server data only once. An existing file is reused so
                 // that saved experience rows are not overwritten.
                 if (!File.Exists(htmlpdf))
                 {
-                    string m = Common.GetResponseByGet(Common.GetBackupUrlPath() + "TenderCompany/GetPersonDetail?RecID=" + bustr);
+                    string m = Common.GetResponseByGet(Common.GetBackupUrlPath() + "TenderCompany/GetPersonDetail?RecID=" + personId);
                     if (m.Length == 0)
                     {
                         AlertForm("当前未获取到该人员的相关信息，请确保该人员信息已经存在，或重新操作。");
@@ -281,7 +281,7 @@ namespace TenderApp.ClientForm
                     }
                 }
                 // FillList also stores the person's experience list in lstExist, which the
-                // selection dialog and Save use afterwards. It relies on bustr already holding the
+                // selection dialog and Save use afterwards. It relies on personId already holding the
                 // selected id.
                 content = content.Replace("@Value", FillList());
 
@@ -298,7 +298,7 @@ namespace TenderApp.ClientForm
 
         private string FillList()
         {
-            string m = Common.GetResponseByGet(Common.GetBackupUrlPath() + "TenderCompany/GetPersonExper?RecID=" + bustr);
+            string m = Common.GetResponseByGet(Common.GetBackupUrlPath() + "TenderCompany/GetPersonExper?RecID=" + personId);
             if (m.Length == 0)
             {
                 AlertForm("当前未获取到该人员的相关信息，请确保该人员信息已经存在。");
@@ -313,7 +313,7 @@ namespace TenderApp.ClientForm
 
         private void btnSelected_Click(object sender, EventArgs e)
         {
-            SelectPersonProject sp = new SelectPersonProject(bustr, lstExist);
+            SelectPersonProject sp = new SelectPersonProject(personId, lstExist);
             sp.Owner = this;
             sp.Show();
         }
@@ -336,8 +336,8 @@ namespace TenderApp.ClientForm
                 {
                     if (itemTags.getAttribute("title", 0) != null && itemTags.getAttribute("title", 0).Equals("pro"))
                     {
-                        IHTMLDOMNode removeHelement = itemTags as IHTMLDOMNode;
-                        removeHelement.parentNode.removeChild(removeHelement);
+                        IHTMLDOMNode removeElement = itemTags as IHTMLDOMNode;
+                        removeElement.parentNode.removeChild(removeElement);
                     }
                 }
                 // The index starts at -1 so that the first row gets index 0.

@@ -77,14 +77,14 @@ namespace TenderApp.ClientForm
                 localVersion = node.InnerText;
             }
             // An empty response counts as no update available, so the client starts normally.
-            string url = Common.GetResponseByGet(ConfigurationManager.AppSettings["UpdateUrl"]);
-            if (url.Length != 0)
+            string serverVersion = Common.GetResponseByGet(ConfigurationManager.AppSettings["UpdateUrl"]);
+            if (serverVersion.Length != 0)
             {
-                url = url.Replace("\"", "");
+                serverVersion = serverVersion.Replace("\"", "");
                 // String.Compare is a culture-sensitive text comparison, not a numeric one, so
                 // "1.10" sorts before "1.9" and would not trigger an update; versions must share a
                 // fixed-width format.
-                if (String.Compare(url, localVersion) > 0)
+                if (String.Compare(serverVersion, localVersion) > 0)
                 {
                     return true;
                 }

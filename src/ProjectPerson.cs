@@ -154,8 +154,8 @@ namespace TenderApp.ClientForm
                 {
                     for (int i = 0; i < dgvManager.Rows.Count; i++)
                     {
-                        string id = dgvManager.Rows[i].Cells[0].EditedFormattedValue.ToString();
-                        if (id == "True")
+                        string checkValue = dgvManager.Rows[i].Cells[0].EditedFormattedValue.ToString();
+                        if (checkValue == "True")
                         {
                             xmlBLL.DeleteProjectPerson(path, dgvManager.Rows[i].Cells[1].Value.ToString());
                         }
@@ -240,20 +240,20 @@ namespace TenderApp.ClientForm
                         strHtml.Add(str);
                         isbegin = isFind.Start;
                         StringBuilder stHtml = null;
-                        foreach (BiddingApp.Entity.ProjectPerson ex in list)
+                        foreach (BiddingApp.Entity.ProjectPerson person in list)
                         {
                             stHtml = new StringBuilder("<tr>");
 
                             // Cell order has to match the template's header. It differs from the
                             // grid, which shows speciality before endowment insurance.
-                            stHtml.Append("<td>" + ex.Duty + "</td>");
-                            stHtml.Append("<td>" + ex.Name + "</td>");
-                            stHtml.Append("<td>" + ex.Honor + "</td>");
-                            stHtml.Append("<td>" + ex.AttestorNO + "</td>");
-                            stHtml.Append("<td>" + ex.Level + "</td>");
-                            stHtml.Append("<td>" + ex.ApproveNo + "</td>");
-                            stHtml.Append("<td>" + ex.EndowmentInsurance + "</td>");
-                            stHtml.Append("<td>" + ex.Speciality + "</td>");
+                            stHtml.Append("<td>" + person.Duty + "</td>");
+                            stHtml.Append("<td>" + person.Name + "</td>");
+                            stHtml.Append("<td>" + person.Honor + "</td>");
+                            stHtml.Append("<td>" + person.AttestorNO + "</td>");
+                            stHtml.Append("<td>" + person.Level + "</td>");
+                            stHtml.Append("<td>" + person.ApproveNo + "</td>");
+                            stHtml.Append("<td>" + person.EndowmentInsurance + "</td>");
+                            stHtml.Append("<td>" + person.Speciality + "</td>");
                             stHtml.Append("</tr>");
                             strHtml.Add(stHtml.ToString());
                         }
@@ -302,7 +302,7 @@ namespace TenderApp.ClientForm
                 // An empty File converts nothing but still returns true.
                 if (sysMenu.File.Length > 0)
                 {
-                    string htmlSouceFile = GetPath("File/Html/" + sysMenu.File);
+                    string htmlSourceFile = GetPath("File/Html/" + sysMenu.File);
                     string pdfDestination = string.Empty;
                     if (string.IsNullOrEmpty(sysMenu.PdfFile))
                     {
@@ -319,7 +319,7 @@ namespace TenderApp.ClientForm
                     {
                         Directory.CreateDirectory("File/AllPdf");
                     }
-                    ConvertHtml2PDF(htmlSouceFile, pdfDestination);
+                    ConvertHtml2PDF(htmlSourceFile, pdfDestination);
                     Application.DoEvents();
                 }
 

@@ -98,8 +98,8 @@ namespace TenderApp.ClientForm
             {
                 for (int i = 0; i < dgvBidInfo.Rows.Count; i++)
                 {
-                    string id = dgvBidInfo.Rows[i].Cells[0].EditedFormattedValue.ToString();
-                    if (id == "True")
+                    string checkValue = dgvBidInfo.Rows[i].Cells[0].EditedFormattedValue.ToString();
+                    if (checkValue == "True")
                     {
                         // 13 columns means the checkbox plus 12 fields. Any other count reads
                         // cells up to 15, so it needs at least 16 columns.

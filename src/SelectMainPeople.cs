@@ -95,8 +95,8 @@ namespace TenderApp.ClientForm
                     {
                         for (int i = 0; i < dgvSelectManager.Rows.Count; i++)
                         {
-                            string boo = dgvSelectManager.Rows[i].Cells[0].EditedFormattedValue.ToString();
-                            if (boo == "True")
+                            string checkValue = dgvSelectManager.Rows[i].Cells[0].EditedFormattedValue.ToString();
+                            if (checkValue == "True")
                             {
 
                                 People item = new People();
@@ -118,16 +118,16 @@ namespace TenderApp.ClientForm
                                 item.zhenshuno = "";//执业证书
                                 item.jinchangdata = "";//投入本工程的时间
 
-                                bool bolpd = true;
+                                bool isSelect = true;
                                 foreach (People p in lstExist)
                                 {
                                     if (p.id.Equals(item.id.Trim()))
                                     {
-                                        bolpd = false;
+                                        isSelect = false;
                                     }
                                 }
 
-                                if (lstExist.Count == 0 || bolpd)
+                                if (lstExist.Count == 0 || isSelect)
                                 {
                                     lst.Add(item);
                                 }

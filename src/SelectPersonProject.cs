@@ -75,9 +75,9 @@ namespace TenderApp.ClientForm
             {
                 for (int i = 0; i < dgvpro.Rows.Count; i++)
                 {
-                    string boo = dgvpro.Rows[i].Cells[0].EditedFormattedValue.ToString();
+                    string checkValue = dgvpro.Rows[i].Cells[0].EditedFormattedValue.ToString();
 
-                    if (boo == "True")
+                    if (checkValue == "True")
                     {
                         Experience exper = new Experience();
                         exper.id = dgvpro.Rows[i].Cells["projectid"].Value == null ? "" : dgvpro.Rows[i].Cells["projectid"].Value.ToString();

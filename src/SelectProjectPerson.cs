@@ -105,8 +105,8 @@ namespace TenderApp.ClientForm
                 int len = 0;
                 for (int i = 0; i < dgvSelectPeople.RowCount; i++)
                 {
-                    bool ischerck = (Boolean)dgvSelectPeople.Rows[i].Cells[0].EditedFormattedValue;
-                    if (ischerck)
+                    bool isCheck = (Boolean)dgvSelectPeople.Rows[i].Cells[0].EditedFormattedValue;
+                    if (isCheck)
                         len++;
                 }
                 #endregion
@@ -127,9 +127,9 @@ namespace TenderApp.ClientForm
                         {
                             #region 循环执行
                             // This matches bool.ToString() of the checkbox value.
-                            string ischerck = dgvSelectPeople.Rows[i].Cells[0].EditedFormattedValue.ToString();
+                            string checkValue = dgvSelectPeople.Rows[i].Cells[0].EditedFormattedValue.ToString();
                            
-                            if (ischerck == "True")
+                            if (checkValue == "True")
                             {
                                 // 人员基本数据
                                 BiddingApp.Entity.ProjectPerson member = new BiddingApp.Entity.ProjectPerson();

@@ -57,8 +57,8 @@ namespace TenderApp.ClientForm
             string path = Application.StartupPath + "\\\\File\\\\Xml\\\\ZtbAttachment.xml";
             //获取xml文件的所有节点
             IList<Data> lstData = xmlBLL.GetZtbAttachment(path, "field");
-            string Name = string.Empty;
-            string Name1 = string.Empty;
+            string targetPath = string.Empty;
+            string namePrefix = string.Empty;
             // The extension keeps its dot and is empty when the name has none, e.g.
             // "C:\d\plan.dwg" gives ".dwg" and a target of "图纸—TB.dwg" in File. This runs before
             // the empty check, and an empty path just gives empty strings.
@@ -75,12 +75,12 @@ namespace TenderApp.ClientForm
                 if (cmbFileType.Text == "清单")
                 {
                     Type = "清单—TB";
-                    Name = getFilePath(@"File\") + Type + FileType;
+                    targetPath = getFilePath(@"File\") + Type + FileType;
                 }
                 else if (cmbFileType.Text == "图纸")
                 {
                     Type = "图纸—TB";
-                    Name = getFilePath(@"File\") + Type + FileType;
+                    targetPath = getFilePath(@"File\") + Type + FileType;
                 }
                 // DirectoryInfo does not need the folder to exist; it is created before GetFiles
                 // reads it.
@@ -92,11 +92,11 @@ namespace TenderApp.ClientForm
                 FileInfo[] files = di.GetFiles();
                 if (cmbFileType.Text == "清单")
                 {
-                    Name1 = "清单—TB";
+                    namePrefix = "清单—TB";
                 }
                 else if (cmbFileType.Text == "图纸")
                 {
-                    Name1 = "图纸—TB";
+                    namePrefix = "图纸—TB";
                 }
                 // A stored file matches by type prefix whatever its extension, so "图纸—TB.pdf" is
                 // replaced by a new ".dwg". Confirming deletes it, updates that type's XML entry
@@ -104,7 +104,7 @@ namespace TenderApp.ClientForm
                 // decline the first match ends the handler.
                 foreach (FileInfo file in files)
                 {
-                    if (file.Name.Contains(Name1))
+                    if (file.Name.Contains(namePrefix))
                     {
                         if (ConfirmForm("文件已存在，是否覆盖！"))
                         {
@@ -125,7 +125,7 @@ namespace TenderApp.ClientForm
                                         xmlBLL.updateZtbAttachment(dataInfo);
                                     }
                                 }
-                                File.Copy(myFileDialog.FileName, Name, true);
+                                File.Copy(myFileDialog.FileName, targetPath, true);
                                 this.Close();
                                 return;
                             }
@@ -144,7 +144,7 @@ namespace TenderApp.ClientForm
                 }
                 try
                 {
-                    File.Copy(myFileDialog.FileName, Name, true);
+                    File.Copy(myFileDialog.FileName, targetPath, true);
                 }
                 catch (Exception ex)
                 {
@@ -153,7 +153,7 @@ namespace TenderApp.ClientForm
 
                 // The XML entry is added only when the copy left a file in place. A failed copy
                 // was already reported above.
-                if (File.Exists(Name))
+                if (File.Exists(targetPath))
                 {
                     try
                     {

@@ -161,7 +161,7 @@ namespace TenderApp.ClientForm
             xmldocXml.XmlResolver = null;
             xmldocXml.Load(getFilePath("File\\\\Menu.xml"));
             XmlNodeList nodeList = xmldocXml.SelectNodes("//menu");
-            int power = 0;
+            int fileId = 0;
             foreach (XmlNode node1 in nodeList)
             {
 
@@ -181,13 +181,13 @@ namespace TenderApp.ClientForm
                             {
                                 XmlElement xe1 = xmldoc1.CreateElement("file");
                                 string temp = node11.Attributes["name"].Value;
-                                xe1.SetAttribute("id", power.ToString());
+                                xe1.SetAttribute("id", fileId.ToString());
                                 xe1.SetAttribute("bname", temp);
                                 xe1.InnerText = getFilePath("File\\Pdf\\") + node11.Attributes["pdf"].Value;
                                 root1.AppendChild(xe1);
                                 // One counter serves grouped children and top-level menus, so the
                                 // ids form a single sequence.
-                                power++;
+                                fileId++;
                             }
                         }
                     }
@@ -197,11 +197,11 @@ namespace TenderApp.ClientForm
                 {
 
                     XmlElement xe1 = xmldoc1.CreateElement("file");
-                    xe1.SetAttribute("id", power.ToString());
+                    xe1.SetAttribute("id", fileId.ToString());
                     xe1.SetAttribute("bname", node1.Attributes["name"].Value);
                     xe1.InnerText = getFilePath("File\\Pdf\\") + node1.Attributes["pdf"].Value;
                     root1.AppendChild(xe1);
-                    power++;
+                    fileId++;
                 }
 
             }

@@ -104,7 +104,7 @@ namespace TenderApp.ClientForm
             this.dvList.RowTemplate.Height = 23;
             this.dvList.Size = new System.Drawing.Size(915, 432);
             this.dvList.TabIndex = 1;
-            this.dvList.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dvList_CellValueChanged);
+            this.dvList.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dvList_CellEndEdit);
             // 
             // frmInfo
             // 

@@ -232,7 +232,7 @@ namespace TenderApp.ClientForm
             }
         }
 
-        private void dvList_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        private void dvList_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             DataGridView dv = (DataGridView)sender;
             rowindex = e.RowIndex;

@@ -28,7 +28,7 @@ namespace TenderApp.ClientForm
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            this.Text = "投标客户端 - " + CompanyName1;
+            this.Text = "投标客户端 - " + CurrentCompanyName;
             menus = SysMenuBLL.GetMenus(GetPath("File\\Menu.xml"));
             foreach (SysMenu m in menus)
             {

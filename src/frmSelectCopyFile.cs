@@ -51,25 +51,25 @@ namespace TenderApp.ClientForm
 
         private void GetData()
         {
-            string list = Common.GetResponseByGet(Common.GetBackupUrlPath() + "TenderCompany/GetAttachments?companyId=" + departId());
-            if (list.Length == 0)
+            string json = Common.GetResponseByGet(Common.GetBackupUrlPath() + "TenderCompany/GetAttachments?companyId=" + departId());
+            if (json.Length == 0)
             {
                 return;
             }
             // Each code is replaced only as a whole quoted JSON value, so a file name that contains
             // a code keeps it. This runs before deserializing.
-            list = list.Replace("\"BaseInfo\"", "\"企业基本信息\"");         //企业基本
-            list = list.Replace("\"QuaInfo\"", "\"资质资格信息\"");     //资质资格
-            list = list.Replace("\"FinanceInfo\"", "\"财务信息\"");   //财务信息
-            list = list.Replace("\"PersonInfo\"", "\"人员构成\"");    //人员构成
-            list = list.Replace("\"PersonDetail\"", "\"人员明细\"");    //人员明细
-            list = list.Replace("\"DeviceDetail\"", "\"设备明细\"");    //设备明细
-            list = list.Replace("\"CurrPrj\"", "\"在建工程\"");     //在建工程
-            list = list.Replace("\"OldPrj\"", "\"业绩工程\"");      //业绩工程
-            list = list.Replace("\"CorpAward\"", "\"单位获奖\"");	//单位获奖
-            list = list.Replace("\"PersonAward\"", "\"个人获奖\"");  //个人获奖
-            list = list.Replace("\"PersonQua\"", "\"人员资质\"");  //人员资质
-            listAll = Common.GetObject<List<SysAttachment>>(list);
+            json = json.Replace("\"BaseInfo\"", "\"企业基本信息\"");         //企业基本
+            json = json.Replace("\"QuaInfo\"", "\"资质资格信息\"");     //资质资格
+            json = json.Replace("\"FinanceInfo\"", "\"财务信息\"");   //财务信息
+            json = json.Replace("\"PersonInfo\"", "\"人员构成\"");    //人员构成
+            json = json.Replace("\"PersonDetail\"", "\"人员明细\"");    //人员明细
+            json = json.Replace("\"DeviceDetail\"", "\"设备明细\"");    //设备明细
+            json = json.Replace("\"CurrPrj\"", "\"在建工程\"");     //在建工程
+            json = json.Replace("\"OldPrj\"", "\"业绩工程\"");      //业绩工程
+            json = json.Replace("\"CorpAward\"", "\"单位获奖\"");	//单位获奖
+            json = json.Replace("\"PersonAward\"", "\"个人获奖\"");  //个人获奖
+            json = json.Replace("\"PersonQua\"", "\"人员资质\"");  //人员资质
+            listAll = Common.GetObject<List<SysAttachment>>(json);
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace TenderApp.ClientForm
                     return;
                 }
                 DataGridViewCell cell = dvList.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                string id = dvList.Rows[e.RowIndex].Cells[6].Value.ToString();
+                string tbrFile = dvList.Rows[e.RowIndex].Cells[6].Value.ToString();
                 if (cell is DataGridViewButtonCell)
                 {
                     // Column 3 is 上传 and column 4 is 查看.
@@ -125,14 +125,14 @@ namespace TenderApp.ClientForm
                             {
                                 Directory.CreateDirectory(getFilePath(@"\File\Other"));
                             }
-                            FileInfo[] myFilerial = directoryInfo.GetFiles();
+                            FileInfo[] files = directoryInfo.GetFiles();
                             string newPath = myFileDialog.FileName.Substring(myFileDialog.FileName.LastIndexOf("\\") + 1);
                             // Files whose names contain the row's current TB file name, if it has one,
                             // are removed first, so the new upload replaces the previous one. Read-only is
                             // cleared so that Delete does not fail on such files.
-                            foreach (FileInfo fileInfo in myFilerial)
+                            foreach (FileInfo fileInfo in files)
                             {
-                                if (id != "" && fileInfo.Name.Contains(id))
+                                if (tbrFile != "" && fileInfo.Name.Contains(tbrFile))
                                 {
                                     fileInfo.IsReadOnly = false;
                                     fileInfo.Delete();
@@ -143,11 +143,11 @@ namespace TenderApp.ClientForm
                             string tbfilename = myFileDialog.FileName;
                             tbfilename = System.IO.Path.GetFileName(tbfilename);
 
-                            string Path = getFilePath("File\\Other\\")+ tbfilename;
+                            string savePath = getFilePath("File\\Other\\")+ tbfilename;
                             // The copy overwrites a file of the same name already in File\Other.
-                            File.Copy(myFileDialog.FileName, Path, true);
+                            File.Copy(myFileDialog.FileName, savePath, true);
 
-                            if (File.Exists(Path))
+                            if (File.Exists(savePath))
                             {
                                 // Only a confirmed copy updates the XML entry with the new TB file
                                 // name.
@@ -220,8 +220,8 @@ namespace TenderApp.ClientForm
 
                         //删除表格后，删除物理文件
                         DirectoryInfo directoryInfo = new DirectoryInfo(getFilePath(@"\File"));
-                        FileInfo[] myFilerial = directoryInfo.GetFiles();
-                        foreach (FileInfo fileInfo in myFilerial)
+                        FileInfo[] files = directoryInfo.GetFiles();
+                        foreach (FileInfo fileInfo in files)
                         {
                             if (fileInfo.Name.Contains(name))
                             {

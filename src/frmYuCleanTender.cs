@@ -141,8 +141,8 @@ namespace TenderApp.ClientForm
                 {
                     // The exact item name picks the query. An unmatched name leaves dgvData
                     // unchanged.
-                    string sS = row.Cells[1].Value.ToString();
-                    switch (sS)
+                    string itemName = row.Cells[1].Value.ToString();
+                    switch (itemName)
                     {
                         case "企业资质":
                             dgvData.DataSource = cleanTender.YuCompanyZiZhi(sPcId);

@@ -56,7 +56,7 @@ namespace TenderApp.Tests
             foreach (string typed in new[] { "1200.50", "-5", "abc" })
             {
                 amount.Cells[1].Value = typed;
-                shown.AddRange(TestEnv.Run(() => TestEnv.Call(info, "dvList_CellValueChanged", grid, new DataGridViewCellEventArgs(1, amount.Index))));
+                shown.AddRange(TestEnv.Run(() => TestEnv.Call(info, "dvList_CellEndEdit", grid, new DataGridViewCellEventArgs(1, amount.Index))));
                 if (typed == "1200.50")
                 {
                     Assert.Equal("壹仟贰佰元零伍角整", Row(grid, "tenderPriceBig").Cells[1].Value);

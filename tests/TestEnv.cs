@@ -80,7 +80,7 @@ namespace TenderApp.Tests
             EnsureServer();
             File.WriteAllText(Path.Combine(BaseDir, "logininfo.json"), "{\"orgCode\":\"914501007083123456\"}");
             BaseForm.CompanyID = "1001";
-            BaseForm.CompanyName1 = "广西测试建设工程有限公司";
+            BaseForm.CurrentCompanyName = "广西测试建设工程有限公司";
         }
 
         /// <summary>

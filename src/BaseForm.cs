@@ -134,7 +134,7 @@ namespace TenderApp.ClientForm
             fs1.Write(data, 0, data.Length);
             fs1.Close();
             fs1.Dispose();
-            ConvertToPDF(hp.ToString(), savefilename.ToString());
+            ConvertToPDF(hp, savefilename.ToString());
         }
 
 
@@ -278,8 +278,7 @@ namespace TenderApp.ClientForm
         public Image GetImage(string imgname)
         {
             ResourceManager rm = new ResourceManager("TenderApp.ClientForm.ImgResource", typeof(ImgResource).Assembly);
-            Image temp = (Image)rm.GetObject(imgname);
-            return temp;
+            return (Image)rm.GetObject(imgname);
         }
 
         /// <summary>
@@ -288,8 +287,7 @@ namespace TenderApp.ClientForm
         /// <returns></returns>
         public bool validateCA()
         {
-            bool isOk = true;
-            return isOk;
+            return true;
         }
 
          
@@ -342,9 +340,7 @@ namespace TenderApp.ClientForm
             {
                 var fullClsName = nameSpace + "." + className;
                 var asm = System.Reflection.Assembly.GetExecutingAssembly();
-                Object obj = asm.CreateInstance(fullClsName);
-
-                return (T)obj;
+                return (T)asm.CreateInstance(fullClsName);
             }
             catch (Exception)
             {
@@ -551,63 +547,63 @@ namespace TenderApp.ClientForm
             {
                 if (element.GetAttribute("title") != null)
                 {
-                    if (element.GetAttribute("title").ToString().Equals("项目名称"))
+                    if (element.GetAttribute("title").Equals("项目名称"))
                     {
                         element.InnerText = _prj.ProjectName;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("标段名称"))
+                    if (element.GetAttribute("title").Equals("标段名称"))
                     {
                         element.InnerText = _prj.ParaName;
                     }
 
-                    if (element.GetAttribute("title").ToString().Equals("标段编号"))
+                    if (element.GetAttribute("title").Equals("标段编号"))
                     {
                         element.InnerText = _prj.ParaNo;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("招标人名称") || element.GetAttribute("title").ToString().Equals("招标人"))
+                    if (element.GetAttribute("title").Equals("招标人名称") || element.GetAttribute("title").Equals("招标人"))
                     {
                         element.InnerText = _prj.ConstructerName;
                     }
                 }
                 if (element.GetAttribute("title") != null)
                 {
-                    if (element.GetAttribute("title").ToString().Equals("投标人名称") || element.GetAttribute("title").ToString().Equals("投标人"))
+                    if (element.GetAttribute("title").Equals("投标人名称") || element.GetAttribute("title").Equals("投标人"))
                     {
                         element.InnerText = _tenderInfo.TenderCorp;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("投标报价"))
+                    if (element.GetAttribute("title").Equals("投标报价"))
                     {
                         element.InnerText = _tenderInfo.TenderPrice;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("投标保证金"))
+                    if (element.GetAttribute("title").Equals("投标保证金"))
                     {
                         element.InnerText = _tenderInfo.TendInsurance;
 
                     }
-                    if (element.GetAttribute("title").ToString().Equals("工期") || element.GetAttribute("title").ToString().Equals("完工期限"))
+                    if (element.GetAttribute("title").Equals("工期") || element.GetAttribute("title").Equals("完工期限"))
                     {
                         element.InnerText = _tenderInfo.CompleteDays;
 
                     }
-                    if (element.GetAttribute("title").ToString().Equals("质量标准"))
+                    if (element.GetAttribute("title").Equals("质量标准"))
                     {
                         element.InnerText = _tenderInfo.QualityAnnounce;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("投标报价（大写）"))
+                    if (element.GetAttribute("title").Equals("投标报价（大写）"))
                     {
                         element.InnerText = _tenderInfo.TenderPriceBig;
 
                     }
-                    if (element.GetAttribute("title").ToString().Equals("投标保证金（大写）"))
+                    if (element.GetAttribute("title").Equals("投标保证金（大写）"))
                     {
                         element.InnerText = _tenderInfo.TendInsuranceBig;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("项目经理名称") || element.GetAttribute("title").ToString().Equals("监理姓名"))
+                    if (element.GetAttribute("title").Equals("项目经理名称") || element.GetAttribute("title").Equals("监理姓名"))
                     {
                         element.InnerText = _tenderInfo.ProjectManager;
 
                     }
-                    if (element.GetAttribute("title").ToString().Equals("姓名"))
+                    if (element.GetAttribute("title").Equals("姓名"))
                     {
                         element.InnerText = LawDelegate;
                     }
@@ -632,67 +628,67 @@ namespace TenderApp.ClientForm
             {
                 if (element.GetAttribute("title") != null)
                 {
-                    if (element.GetAttribute("title").ToString().Equals("项目名称"))
+                    if (element.GetAttribute("title").Equals("项目名称"))
                     {
                         element.InnerText = _prj.ProjectName;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("标段名称"))
+                    if (element.GetAttribute("title").Equals("标段名称"))
                     {
                         element.InnerText = _prj.ParaName;
                     }
 
-                    if (element.GetAttribute("title").ToString().Equals("标段编号"))
+                    if (element.GetAttribute("title").Equals("标段编号"))
                     {
                         element.InnerText = _prj.ParaNo;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("招标人名称") || element.GetAttribute("title").ToString().Equals("招标人"))
+                    if (element.GetAttribute("title").Equals("招标人名称") || element.GetAttribute("title").Equals("招标人"))
                     {
                         element.InnerText = _prj.ConstructerName;
                     }
                 }
                 if (element.GetAttribute("title") != null)
                 {
-                    if (element.GetAttribute("title").ToString().Equals("投标人名称") || element.GetAttribute("title").ToString().Equals("投标人"))
+                    if (element.GetAttribute("title").Equals("投标人名称") || element.GetAttribute("title").Equals("投标人"))
                     {
                         element.InnerText = _tenderInfo.TenderCorp;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("投标总价(小写)"))
+                    if (element.GetAttribute("title").Equals("投标总价(小写)"))
                     {
                         element.InnerText = _tenderInfo.TenderPrice;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("投标保证金(小写)"))
+                    if (element.GetAttribute("title").Equals("投标保证金(小写)"))
                     {
                         element.InnerText = _tenderInfo.TendInsurance;
 
                     }
-                    if (element.GetAttribute("title").ToString().Equals("工期") || element.GetAttribute("title").ToString().Equals("完工期限"))
+                    if (element.GetAttribute("title").Equals("工期") || element.GetAttribute("title").Equals("完工期限"))
                     {
                         element.InnerText = _tenderInfo.CompleteDays;
 
                     }
-                    if (element.GetAttribute("title").ToString().Equals("工程质量"))
+                    if (element.GetAttribute("title").Equals("工程质量"))
                     {
                         element.InnerText = _tenderInfo.QualityAnnounce;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("投标总价(大写)"))
+                    if (element.GetAttribute("title").Equals("投标总价(大写)"))
                     {
                         element.InnerText = _tenderInfo.TenderPriceBig;
 
                     }
-                    if (element.GetAttribute("title").ToString().Equals("投标保证金(大写)"))
+                    if (element.GetAttribute("title").Equals("投标保证金(大写)"))
                     {
                         element.InnerText = _tenderInfo.TendInsuranceBig;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("项目经理名称") || element.GetAttribute("title").ToString().Equals("监理姓名"))
+                    if (element.GetAttribute("title").Equals("项目经理名称") || element.GetAttribute("title").Equals("监理姓名"))
                     {
                         element.InnerText = _tenderInfo.ProjectManager;
 
                     }
-                    if (element.GetAttribute("title").ToString().Equals("姓名"))
+                    if (element.GetAttribute("title").Equals("姓名"))
                     {
                         element.InnerText = LawDelegate;
                     }
-                    if (element.GetAttribute("title").ToString().Equals("法定代表人"))
+                    if (element.GetAttribute("title").Equals("法定代表人"))
                     {
                         element.InnerText = LawDelegate;
                     }
@@ -843,11 +839,11 @@ namespace TenderApp.ClientForm
                 {
                     if (element.GetAttribute("title") != null)
                     {
-                        if (element.GetAttribute("title").ToString().Equals("项目名称"))
+                        if (element.GetAttribute("title").Equals("项目名称"))
                         {
                             element.InnerText = pro.ProjectName;
                         }
-                        if (element.GetAttribute("title").ToString().Equals("标段名称"))
+                        if (element.GetAttribute("title").Equals("标段名称"))
                         {
                             element.InnerText = pro.ParaName;
                         }
@@ -887,22 +883,21 @@ namespace TenderApp.ClientForm
                 string certSubjectDN = agent.GetCertificateSubjectDN(base64Str);
                 WriteLog(new Exception("已示列化：CertSubjectDN"));
 
-                var stb = certSubjectDN;
-                string[] textarr = stb.Split(',');
+                string[] textarr = certSubjectDN.Split(',');
                 if (textarr[3].IndexOf("CFCA") > 0)
                 {
                     //贵州CA
                     DataRow dr = resultDT.NewRow();
-                    dr["username"] = textarr[0].Split('@')[2].ToString();
-                    dr["userid"] = textarr[0].Split('@')[1].ToString();
+                    dr["username"] = textarr[0].Split('@')[2];
+                    dr["userid"] = textarr[0].Split('@')[1];
                     resultDT.Rows.Add(dr);
                 }
                 else if (textarr[0].IndexOf("C") != -1)
                 {
                     DataRow dr = resultDT.NewRow();
                     //桂建CA
-                    dr["username"] = textarr[0].Split('=')[1].ToString();
-                    dr["userid"] = textarr[6].Split('=')[1].ToString();
+                    dr["username"] = textarr[0].Split('=')[1];
+                    dr["userid"] = textarr[6].Split('=')[1];
                     resultDT.Rows.Add(dr);
                 }
             }
@@ -967,8 +962,8 @@ namespace TenderApp.ClientForm
             {
                 //贵州CA
                 DataRow dr = resultDT.NewRow();
-                dr["username"] = stArray[4].Split('@')[2].ToString();
-                dr["userid"] = stArray[4].Split('@')[1].ToString();
+                dr["username"] = stArray[4].Split('@')[2];
+                dr["userid"] = stArray[4].Split('@')[1];
                 resultDT.Rows.Add(dr);
             }
             else
@@ -982,7 +977,7 @@ namespace TenderApp.ClientForm
                         DataRow dr = resultDT.NewRow();
                         //桂建CA
 
-                        dr["username"] = stArray[num - 1].Split('=')[1].ToString();
+                        dr["username"] = stArray[num - 1].Split('=')[1];
                         dr["userid"] = c3[1];
                         resultDT.Rows.Add(dr);
                         break;
@@ -1229,7 +1224,7 @@ namespace TenderApp.ClientForm
                 {
                     if (element.GetAttribute("title") != null)
                     {
-                        if (element.GetAttribute("title").ToString().Equals("合同号"))
+                        if (element.GetAttribute("title").Equals("合同号"))
                         {
                             element.SetAttribute("style", "width: 40%; font-weight: bold;font-size: large; border-top: 0px; border-right: 0px;border-left: 0px; border-bottom: black 1px solid; text-align: center;");
                         }

@@ -287,7 +287,7 @@ namespace TenderApp.ClientForm
                             fileContent.Add(strLine);
                             isfind = isFind.Start;
 
-                            StringBuilder str = null; ;
+                            StringBuilder str = null;
                             foreach (TenderProjectInfo obj in lstinfo)
                             {
                                 str = new StringBuilder("<tr>");

@@ -91,7 +91,6 @@ namespace TenderApp.ClientForm
 
                 string pathText = "";
                 htmlpdf = "";
-                List<string> li = new List<string>();
 
                 pathText = Application.StartupPath + "\\File\\Html\\Information.htm";
                 webBrowser1.Url = new Uri(pathText);
@@ -189,7 +188,7 @@ namespace TenderApp.ClientForm
                 // Appoint.xml must contain a data element with this id. If it does not, node is
                 // null and the next line throws.
                 XmlNode node = doc.SelectSingleNode("//data[@id='" + e.Node.Tag.ToString().Trim().Split(',')[0] + "']");
-                htmlpdf = Application.StartupPath + "\\File\\Html\\" + node.Attributes["filepath"].Value.ToString();
+                htmlpdf = Application.StartupPath + "\\File\\Html\\" + node.Attributes["filepath"].Value;
                 personId = e.Node.Tag.ToString().Trim().Split(',')[0];
                 // The sheet is built from server data only once. An existing file is reused so
                 // that saved experience rows are not overwritten.
@@ -228,7 +227,7 @@ namespace TenderApp.ClientForm
                         li.Add("");
                         li.Add(l.empfunction);
                         li.Add(l.POSITIONID);
-                        li.Add(e.Node.Tag.ToString().Trim().Split(',')[1].ToString());
+                        li.Add(e.Node.Tag.ToString().Trim().Split(',')[1]);
                         li.Add(l.GRADUCATIONTIME);
                         li.Add(l.SCHOOL);
                         li.Add(l.SPECIALITY);

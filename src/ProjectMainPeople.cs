@@ -529,7 +529,7 @@ namespace TenderApp.ClientForm
                     // EditedFormattedValue includes a check that is not yet committed, and it
                     // compares as the string "True".
                     string re = dataGridView1.Rows[j].Cells[0].EditedFormattedValue.ToString();
-                    if (re == ((System.Boolean)true).ToString())
+                    if (re == true.ToString())
                     {
                         for (int i = 0; i < dataGridView1.Columns.Count; i++)
                         {
@@ -696,8 +696,7 @@ namespace TenderApp.ClientForm
             try
             {
                 string path = Application.StartupPath + "\\File\\Xml\\Appoint.xml";
-                List<People> lstP = null;
-                lstP = xmlBLL.GetPeople(path);
+                List<People> lstP = xmlBLL.GetPeople(path);
                 string _fileName = Application.StartupPath + "\\File\\Html\\Appoint.htm";
                 StreamReader sr = new StreamReader(_fileName, Encoding.UTF8);
                 isFind isfind = isFind.Normal;

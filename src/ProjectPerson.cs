@@ -74,8 +74,7 @@ namespace TenderApp.ClientForm
         /// </summary>
         public void DataBind()
         {
-            IList<BiddingApp.Entity.ProjectPerson> list = null;
-            list = xmlBLL.GetProjectPerson(path);
+            IList<BiddingApp.Entity.ProjectPerson> list = xmlBLL.GetProjectPerson(path);
             dgvManager.AutoGenerateColumns = false;
             dgvManager.DataSource = list;
             // The cast requires GetProjectPerson to return a List; any other IList throws
@@ -205,9 +204,8 @@ namespace TenderApp.ClientForm
             try
             {
 
-                IList<BiddingApp.Entity.ProjectPerson> list = null;
                 // Rows come from the XML file, not from the grid.
-                list = xmlBLL.GetProjectPerson(path);
+                IList<BiddingApp.Entity.ProjectPerson> list = xmlBLL.GetProjectPerson(path);
                 string sourceFile = getFilePath("File\\Html\\ProjectManagerOrgTable.htm");
                 StreamReader sr = new StreamReader(sourceFile, Encoding.UTF8);
                 isFind isbegin = isFind.Normal;

@@ -50,7 +50,7 @@ namespace TenderApp.ClientForm
                 tbxHead = new DataGridViewTextBoxColumn();
                 tbxHead.HeaderText = info.Value;
                 tbxHead.DataPropertyName = info.Name;
-                tbxHead.ReadOnly = Convert.ToBoolean(info.ReadOnly);
+                tbxHead.ReadOnly = info.ReadOnly;
                 dgvBidInfo.Columns.Add(tbxHead);
             }
 

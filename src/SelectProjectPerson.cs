@@ -78,8 +78,6 @@ namespace TenderApp.ClientForm
                 // lost.
                 DT = BiddingApp.BLL.JSONHelper.ToDataTable(str);
                 this.dgvSelectPeople.DataSource = DT;
-
-                str = null;
             }
             catch (Exception ex)
             { MessageBox.Show(ex.Message); }

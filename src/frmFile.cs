@@ -82,7 +82,7 @@ namespace TenderApp.ClientForm
 
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.Filter = "招标文件(*.pdf)|*.pdf";
-                saveFileDialog.FileName = ("招标文件");
+                saveFileDialog.FileName = "招标文件";
                 saveFileDialog.RestoreDirectory = true;
                 try
                 {
@@ -180,9 +180,8 @@ namespace TenderApp.ClientForm
                             if (File.Exists(getFilePath("File\\Pdf\\") + node11.Attributes["pdf"].Value))
                             {
                                 XmlElement xe1 = xmldoc1.CreateElement("file");
-                                string temp = node11.Attributes["name"].Value;
                                 xe1.SetAttribute("id", fileId.ToString());
-                                xe1.SetAttribute("bname", temp);
+                                xe1.SetAttribute("bname", node11.Attributes["name"].Value);
                                 xe1.InnerText = getFilePath("File\\Pdf\\") + node11.Attributes["pdf"].Value;
                                 root1.AppendChild(xe1);
                                 // One counter serves grouped children and top-level menus, so the

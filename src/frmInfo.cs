@@ -546,7 +546,6 @@ namespace TenderApp.ClientForm
 
         public static string GetOutIP()
         {
-            String result = "";
             try
             {
                 // This is a blocking request to a public service on the UI thread. No network
@@ -602,8 +601,6 @@ namespace TenderApp.ClientForm
                     // With several processors, only the last one's ID is kept.
                     cpuInfo =  mo.Properties["ProcessorId"].Value.ToString();
                 }
-                moc = null;
-                mc = null;
                 return cpuInfo;
             }
             catch (Exception)

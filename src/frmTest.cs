@@ -316,7 +316,7 @@ namespace TenderApp.ClientForm
             }
             catch (Exception exception)
             {
-                MessageBox.Show("检测失败，失败原因为：" + exception.Message.ToString());
+                MessageBox.Show("检测失败，失败原因为：" + exception.Message);
             }
         }
 
@@ -392,7 +392,7 @@ namespace TenderApp.ClientForm
                                 }
                             }
                         }
-                        else if (xn.Attributes["name"].Value.ToString() == "原件复印件" || xn.Attributes["pdf"].Value.ToString() == "origcopyFiles.pdf")
+                        else if (xn.Attributes["name"].Value == "原件复印件" || xn.Attributes["pdf"].Value == "origcopyFiles.pdf")
                         {
                             XmlDocument doc1 = new XmlDocument();
                             string NewPath = @"c:\wpf\Attachment\";
@@ -404,7 +404,7 @@ namespace TenderApp.ClientForm
                                 Thread.Sleep(200);
                                 AddLine("检测" + xnl.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
-                                string filevalue = Path.GetFileName(xnl.InnerText.ToString());
+                                string filevalue = Path.GetFileName(xnl.InnerText);
                                 if (File.Exists(NewPath + filevalue))
                                 {
                                     AddLine("成功！");
@@ -491,7 +491,7 @@ namespace TenderApp.ClientForm
                             }
 
                         }
-                        else if (xn.Attributes["name"].Value.ToString() == "原件复印件" || xn.Attributes["pdf"].Value.ToString() == "origcopyFiles.pdf")
+                        else if (xn.Attributes["name"].Value == "原件复印件" || xn.Attributes["pdf"].Value == "origcopyFiles.pdf")
                         {
                             XmlDocument doc1 = new XmlDocument();
                             string NewPath = @"c:\wpf\Attachment\";
@@ -503,7 +503,7 @@ namespace TenderApp.ClientForm
                                 Thread.Sleep(200);
                                 AddLine("检测" + xnl.Attributes["name"].Value + "中......");
                                 Thread.Sleep(500);
-                                string filevalue = Path.GetFileName(xnl.InnerText.ToString());
+                                string filevalue = Path.GetFileName(xnl.InnerText);
                                 if (File.Exists(NewPath + filevalue))
                                 {
                                     AddLine("成功！");
@@ -986,7 +986,7 @@ namespace TenderApp.ClientForm
                         //基本思路就是遍历压缩文件里的所有文件，创建一个相同的文件。  
                         streamWriter = File.Create(path + "\\" + fileName);
                         int size = 2048;
-                        byte[] data = new byte[2048];
+                        byte[] data = new byte[size];
                         while (true)
                         {
                             size = s.Read(data, 0, data.Length);
@@ -1046,7 +1046,7 @@ namespace TenderApp.ClientForm
                             using (FileStream streamWriter = File.Create(strDirectory + rootDir + fileName))
                             {
                                 int size = 2048;
-                                byte[] data = new byte[2048];
+                                byte[] data = new byte[size];
                                 while (true)
                                 {
                                     size = s.Read(data, 0, data.Length);

@@ -106,8 +106,7 @@ namespace TenderApp.ClientForm
                 {
                     JObject o = (JObject)JToken.ReadFrom(reader);
                     string value = o[key].ToString();
-                    string val = value.Replace("\"", "");
-                    return val;
+                    return value.Replace("\"", "");
                 }
             }
         }
@@ -127,9 +126,9 @@ namespace TenderApp.ClientForm
 
             foreach (var bNode in tList)
             {
-                if (bNode.key.ToString() == "bidCode")
+                if (bNode.key == "bidCode")
                 {
-                    sJyId = bNode.Value.ToString();
+                    sJyId = bNode.Value;
                 }
             }
 
@@ -150,8 +149,7 @@ namespace TenderApp.ClientForm
                             break;
 
                         case "企业业绩":
-                            DataTable dt = cleanTender.YuCompanyProject(sPcId);
-                            dgvData.DataSource = dt;
+                            dgvData.DataSource = cleanTender.YuCompanyProject(sPcId);
                             // Columns are regenerated on each DataSource change, so hiding must be
                             // redone per item. The indexes depend on the column order of the
                             // returned table.
@@ -173,8 +171,7 @@ namespace TenderApp.ClientForm
                             break;
 
                         case "项目负责人资质":
-                            DataTable dt2 = cleanTender.YuMangerZiZhi(sPcId);
-                            dgvData.DataSource = dt2;
+                            dgvData.DataSource = cleanTender.YuMangerZiZhi(sPcId);
                             dgvData.Columns[0].Visible = false;
                             dgvData.Columns[1].Visible = false;
                             dgvData.Columns[2].Visible = false;
@@ -184,8 +181,7 @@ namespace TenderApp.ClientForm
                             break;
 
                         case "项目负责人业绩":
-                            DataTable dt3 = cleanTender.YuMangerProject(sPcId);
-                            dgvData.DataSource = dt3;
+                            dgvData.DataSource = cleanTender.YuMangerProject(sPcId);
                             dgvData.Columns[0].Visible = false;
                             dgvData.Columns[1].Visible = false;
                             dgvData.Columns[2].Visible = false;
@@ -198,8 +194,7 @@ namespace TenderApp.ClientForm
                             break;
 
                         case "专职安全员":
-                            DataTable tempDt = cleanTender.YuSafePerson(sPcId);
-                            dgvData.DataSource = tempDt;
+                            dgvData.DataSource = cleanTender.YuSafePerson(sPcId);
                             dgvData.Columns[0].Visible = false;
                             dgvData.Columns[1].Visible = false;
                             dgvData.Columns[2].Visible = false;

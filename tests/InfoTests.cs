@@ -11,7 +11,7 @@ using Xunit;
 namespace TenderApp.Tests
 {
     /// <summary>
-    /// 投标信息 (frmInfo), the project-manager picker and 生成投标文件 (issue #4).
+    /// 投标信息 (frmInfo), the project-manager picker and 生成投标文件.
     /// </summary>
     public class InfoTests
     {

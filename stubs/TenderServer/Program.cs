@@ -143,20 +143,20 @@ namespace TenderServer
         {
             switch (path)
             {
-                case "tendercompany/getcompanyinfobyid":   // E #2
+                case "tendercompany/getcompanyinfobyid":
                     return Rows(data, "companies").Where(c => (string)c["orgCode"] == Q(q, "cid"))
                         .Select(c => Pick(c, "UserType", "CompanyName", "CompanyID")).ToList();
 
-                case "tendercompany/getrolebyid":          // E #3
+                case "tendercompany/getrolebyid":
                     return Rows(data, "companies").Where(c => (string)c["orgCode"] == Q(q, "casn"))
                         .Select(c => (string)c["role"]).FirstOrDefault() ?? "";
 
-                case "tendercompany/gettenderinfo":        // E #4
+                case "tendercompany/gettenderinfo":
                     return Rows(data, "companies").Where(c => (string)c["CompanyID"] == Q(q, "companyId") && c["tenderInfo"] is JObject)
                         .Select(c => c["tenderInfo"]).ToList();
 
-                case "tenderproject/getcurrentinfobyyear": // E #5: in progress, begun within `years` years
-                case "tenderproject/getinfobyyear":        // E #6: completed within `years` years
+                case "tenderproject/getcurrentinfobyyear": // in progress, begun within `years` years
+                case "tenderproject/getinfobyyear":        // completed within `years` years
                 {
                     int years;
                     if (!int.TryParse(Q(q, "years"), out years)) years = 5;
@@ -171,26 +171,26 @@ namespace TenderServer
                     }).Select(p => { var r = (JObject)p.DeepClone(); r.Remove("companyId"); return r; }).ToList();
                 }
 
-                case "tendercompany/getpersondetail":      // E #7
+                case "tendercompany/getpersondetail":
                     return Rows(data, "people").Where(p => (string)p["id"] == Q(q, "RecID"))
                         .Select(p => Pick(p, "name", "age", "LEARNING", "career", "empfunction", "POSITIONID", "GRADUCATIONTIME", "SCHOOL", "SPECIALITY")).ToList();
 
-                case "tendercompany/getpersonexper":       // E #8
+                case "tendercompany/getpersonexper":
                     return Rows(data, "people").Where(p => (string)p["id"] == Q(q, "RecID"))
                         .SelectMany(p => p["experiences"].Children<JObject>()).ToList();
 
                 case "tendercompany/getpersonbycompany":
-                    if (q.ContainsKey("token"))            // E #10 (the token is accepted as given)
+                    if (q.ContainsKey("token"))            // the token is accepted as given
                         return OfCompany(data, "people", q).Select(p => new JObject
                         {
                             ["RecID"] = p["id"], ["Name"] = p["name"], ["Sex"] = p["sex"], ["CNEMPFUNCTION"] = p["empfunction"],
                             ["CNPOSITIONID"] = p["POSITIONID"], ["IDCardNo"] = p["IDCardNo"]
                         }).ToList();
-                    return OfCompany(data, "people", q)    // E #9
+                    return OfCompany(data, "people", q)
                         .Where(p => ((string)p["name"]).Contains(Q(q, "name")))
                         .Select(p => Pick(p, "id", "name", "age", "career", "empfunction", "time", "sex", "shool", "zhuanye", "zhenshuno", "zhuceno", "jinchangdata")).ToList();
 
-                case "tendercompany/getpersonquainfo":     // E #11
+                case "tendercompany/getpersonquainfo":
                     return OfCompany(data, "people", q)
                         .Where(p => ((string)p["name"]).Contains(Q(q, "name")))
                         .SelectMany(p => p["qualifications"].Children<JObject>().Select(a =>
@@ -200,11 +200,11 @@ namespace TenderServer
                             return r;
                         })).ToList();
 
-                case "tendercompany/getattachments":       // E #12, grouped by RecID (stable order within a group)
+                case "tendercompany/getattachments":       // grouped by RecID (stable order within a group)
                     return OfCompany(data, "attachments", q).OrderBy(a => int.Parse((string)a["RecID"]))
                         .Select(a => Pick(a, "RecID", "AttType", "FileName", "NewFileName")).ToList();
 
-                case "tendercompany/getfinanceinfo":       // E #16, newest year first
+                case "tendercompany/getfinanceinfo":       // newest year first
                     return OfCompany(data, "finance", q).OrderByDescending(f => (int)f["CURRENTYEAR"])
                         .Select(f => { var r = (JObject)f.DeepClone(); r.Remove("companyId"); return r; }).ToList();
             }

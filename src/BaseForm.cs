@@ -973,12 +973,12 @@ namespace TenderApp.ClientForm
                     if (stArray[i].IndexOf("OID.2.5.4.1 =") > 0 || stArray[i].IndexOf("OID.2.5.4.1=") > 0)
                     {
                         var num = stArray.Count();
-                        var c3 = stArray[i].Split('=');
+                        var oidParts = stArray[i].Split('=');
                         DataRow dr = resultDT.NewRow();
                         //桂建CA
 
                         dr["username"] = stArray[num - 1].Split('=')[1];
-                        dr["userid"] = c3[1];
+                        dr["userid"] = oidParts[1];
                         resultDT.Rows.Add(dr);
                         break;
                     }

@@ -381,7 +381,7 @@ namespace TenderApp.ClientForm
         {
             path = getFilePath(@"File\Xml\SelectLastFiveYearProjInfo.xml");
             dgvSelectPact.AllowUserToDeleteRows = true;
-            List<string> str = new List<string>();
+            List<string> ids = new List<string>();
             if (dgvSelectPact.Rows.Count > 0)
             {
                 for (int i = 0; i < dgvSelectPact.Rows.Count; i++)
@@ -391,17 +391,17 @@ namespace TenderApp.ClientForm
                     string check = dgvSelectPact.Rows[i].Cells[0].EditedFormattedValue.ToString();
                     if (check.Equals("True"))
                     {
-                        str.Add(dgvSelectPact.Rows[i].Cells[1].Value.ToString());
+                        ids.Add(dgvSelectPact.Rows[i].Cells[1].Value.ToString());
                     }
                 }
             }
-            if (str.Count > 0)
+            if (ids.Count > 0)
             {
                 if (ConfirmForm("是否删除?"))
                 {
                     // Each ID is deleted by its own call. The grid is reloaded afterwards, also
                     // when the user declines.
-                    foreach (string nodeID in str)
+                    foreach (string nodeID in ids)
                     {
                         xmlBLL.DeleteXmlNode(path, nodeID);
                     }

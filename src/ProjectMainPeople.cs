@@ -528,8 +528,8 @@ namespace TenderApp.ClientForm
                 {
                     // EditedFormattedValue includes a check that is not yet committed, and it
                     // compares as the string "True".
-                    string re = dataGridView1.Rows[j].Cells[0].EditedFormattedValue.ToString();
-                    if (re == true.ToString())
+                    string checkValue = dataGridView1.Rows[j].Cells[0].EditedFormattedValue.ToString();
+                    if (checkValue == true.ToString())
                     {
                         for (int i = 0; i < dataGridView1.Columns.Count; i++)
                         {

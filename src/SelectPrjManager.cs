@@ -101,9 +101,9 @@ namespace TenderApp.ClientForm
                     celEmp.Value = pre.CNEMPFUNCTION;
                     row.Cells.Add(celEmp);
 
-                    DataGridViewCell celSki = new DataGridViewTextBoxCell();
-                    celSki.Value = pre.CNPOSITIONID;
-                    row.Cells.Add(celSki);
+                    DataGridViewCell celPosition = new DataGridViewTextBoxCell();
+                    celPosition.Value = pre.CNPOSITIONID;
+                    row.Cells.Add(celPosition);
 
                     DataGridViewCell celIdco = new DataGridViewTextBoxCell();
                     celIdco.Value = pre.IDCardNo;
@@ -135,17 +135,17 @@ namespace TenderApp.ClientForm
                 }
                 else
                 {
-                    bool bol = false;
+                    bool found = false;
                     foreach (PrjManager ttr in lst)
                     {
                         if (ttr.Name.IndexOf(txtPrjManagerName.Text.Trim()) != -1)
                         {
-                            bol = true;
+                            found = true;
                             BindGrid(lst.FindAll(m => m.Name.IndexOf(txtPrjManagerName.Text.Trim()) > -1));
 
                         }
                     }
-                    if (!bol)
+                    if (!found)
                     {
                         AlertForm("在列表中未查询出匹配的数据。");
                     }
